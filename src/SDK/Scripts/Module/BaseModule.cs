@@ -1,0 +1,8 @@
+using DG.Tweening;
+
+namespace SDK.Scripts.Module
+{
+    public class BaseModule: IModule
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine.UI;
+using Assets.Scripts.GDK;
+using GDK;
+public class SpeedTest : gdk_base_panel
+{
+	public InputField ballspeed;
+
+	public InputField backspeed;
+
+	public override void OnStart()
+	{
+		this.ballspeed.text = ModuleManger.Module<BallBoxModule>().getBallSpeed().ToString();
+		this.backspeed.text = ModuleManger.Module<BallBoxModule>().getBallBackSpeed().ToString();
+	}
+
+	public void OnCloseClick()
+	{
+		int ballSpeed = int.Parse(this.ballspeed.text);
+		int ballBackSpeed = int.Parse(this.backspeed.text);
+		ModuleManger.Module<BallBoxModule>().setBallSpeed(ballSpeed);
+		ModuleManger.Module<BallBoxModule>().setBallBackSpeed(ballBackSpeed);
+		this.close();
+	}
+}

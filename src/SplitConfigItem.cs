@@ -1,0 +1,8 @@
+public class SplitConfigItem
+{
+	public int ID;
+
+	public string des;
+
+	public string enDes;
+}

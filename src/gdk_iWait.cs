@@ -1,0 +1,4 @@
+public interface gdk_iWait
+{
+    bool Tick();
+}

@@ -1,0 +1,28 @@
+using System;
+using System.CodeDom.Compiler;
+
+namespace gdk_simpleJson
+{
+    /// <summary>
+    /// Provides a method for performing lightweight dynamic based serialization and deserialization.
+    /// </summary>
+    [GeneratedCode("simple-json", "1.0.0")]
+    public interface IJsonSerializerStrategy
+    {
+        /// <summary>
+        /// Try to serialize the specified object into a primitive Jason Object.
+        /// </summary>
+        /// <param name="input">The input object, can be null.</param>
+        /// <param name="output">The output object that will contain the serialized primitive Json object.</param>
+        /// <returns>Whether the serialization succeeded.</returns>
+        bool TrySerializeNonPrimitiveObject(object input, out object output);
+
+        /// <summary>
+        /// Dese5ializes the specified value and returns a deserialized object that is compatible with the specified type.
+        /// </summary>
+        /// <param name="value">The value to deserialize, can be null.</param>
+        /// <param name="type">The type the value will be deserialized to.</param>
+        /// <returns>A strongly-types object that represents the serialized value.</returns>
+        object DeserializeObject(object value, Type type);
+    }
+}
