@@ -1,5 +1,4 @@
 using Assets.Scripts.GDK;
-using Assets.Scripts.GDK.ScriptsInspector;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -48,7 +48,7 @@ public class AdsManager : MonoBehaviour
             ASCSDKInterface.Instance.OnVideoCallBack = null;
             ASCSDKInterface.Instance.OnVideoCallBack = (status) =>
             {
-                if (status == CallBackStatus.succ)
+                if (status == ASCBasemanote.CallBackStatus.succ)
                 {
                     Debug.Log("视频播放成功");
                     callBack?.Invoke(true);

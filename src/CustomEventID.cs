@@ -1,25 +1,5 @@
 using UnityEngine;
 
-//自定义数据事件
-public class CustomModel
-{
-    //事件名
-    public string name;
-    //数据1
-    public string data;
-    //数据2
-    public int count;
-
-    /// <summary>
-    /// A definition ties an event name to a data label; the count starts at 0.
-    /// </summary>
-    public CustomModel(string n, string d, int c)
-    {
-        this.name = n;
-        this.data = d;
-        this.count = c;
-    }
-}
 /// <summary>
 /// Analytics event definitions. The fields are shared static instances, so changing one changes it
 /// for every user.

@@ -2,8 +2,6 @@ using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
 using Assets.Scripts.GDK;
-using SGF.Utils;
-using SGF.Extension;
 
 public class LevelBox: gdk_base_UI
 {

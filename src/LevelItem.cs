@@ -1,5 +1,6 @@
 using DG.Tweening;
 using Assets.Scripts.GDK;
+using GDK;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -14,6 +14,7 @@ public class LogoScene : gdk_base_scene
         {
             GameObject Go = new GameObject("AdsManager");
             Go.AddComponent<AdsManager>();
+            SDKManager.Init(() => { });
         }
         Input.multiTouchEnabled = false;
         scrollbar.size = 0;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SGF.Extension;
 using UnityEngine.UI;
 
 /// <summary>

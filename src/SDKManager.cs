@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SDK.Scripts.App.GameSDK;
+using static SDK.Scripts.App.GameSDK;
 using SDK.Scripts.Plat;
 using SimpleJson;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Assets.Scripts.GDK;
 using UnityEngine;
 using UnityEngine.UI;
 using Debug = System.Diagnostics.Debug;

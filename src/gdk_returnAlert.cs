@@ -1,4 +1,4 @@
-public enum BallState { Ready, Battle, Bore, BACK, SLEEP }
+public enum BallState { Ready, Battle, Bore, BACK, SLEEP, NONE }
 public enum LevelState { life, pause, die }
 /// <summary>
 /// Attack is 10000, outside the 1000 to 1003 range of MessageType.

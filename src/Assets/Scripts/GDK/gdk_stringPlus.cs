@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Assets.Scripts.GDK
 {
-    public class gdk_stringPlus
+    public static class gdk_stringPlus
     {
 
         public static int string2int(string str)
@@ -28,7 +28,7 @@ namespace Assets.Scripts.GDK
             return n;
         }
 
-        public static float string2float(string str)
+        public static float string2float(this string str)
         {
             if (str == null || str.Equals(string.Empty))
             {

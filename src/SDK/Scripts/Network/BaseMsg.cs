@@ -7,6 +7,7 @@ namespace SDK.Scripts.Network
 {
     // 这个是新的定长基础类型
     // c#中byte=1,short=2,int=4,long=8
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public class BaseMsg
     {
         private static readonly object locker = new object();

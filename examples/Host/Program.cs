@@ -1,0 +1,120 @@
+// Example host: does the Unity player's part. It creates the engine stand-in, hands in the phone platform
+// stand-in, starts the GM switch stand-in, loads scene 0 and then reads a player's commands on standard input:
+//   run <seconds> | click <name or path> | down|move|up <name> | mouse down|move|up <x> <y> | type <name> <text>
+//   key <KeyCode> | scene <name> | screen | quit
+// Settings: HOST_PREFS (the PlayerPrefs file, default ~/.brickgame-prefs), GM_SWITCH_FILE (the switch JSON,
+// default stubs/GmSwitchServer/switches.json).
+using System;
+using System.IO;
+using SDK.Scripts.App;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityStandIn;
+
+static class Program
+{
+    static void Main()
+    {
+        string root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
+        string prefs = Environment.GetEnvironmentVariable("HOST_PREFS")
+            ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".brickgame-prefs");
+        string switches = Environment.GetEnvironmentVariable("GM_SWITCH_FILE")
+            ?? Path.Combine(root, "stubs/GmSwitchServer/switches.json");
+
+        Engine.Init(Path.Combine(root, "src"), prefs);
+        GameSDK.GamePlat.plat = new PhonePlatform();
+        GmSwitchServer gm = new GmSwitchServer();
+        SDKManager.GmPath = gm.Start(switches);
+        SceneManager.LoadScene(0);
+        Engine.Step();
+
+        string line;
+        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+        {
+            string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0 || w[0].StartsWith("#"))
+                continue;
+            try
+            {
+                Command(w);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("! " + line + ": " + e.Message);
+            }
+        }
+        gm.Stop();
+    }
+
+    static void Command(string[] w)
+    {
+        switch (w[0])
+        {
+            case "run": Engine.Run(float.Parse(w[1])); return;
+            case "screen": foreach (GameObject go in Engine.Roots()) Print(go.transform, ""); return;
+            case "click": Engine.Click(Find(w[1])); break;
+            case "down": Engine.PointerDown(Find(w[1])); break;
+            case "move": Engine.PointerEnter(Find(w[1])); break;
+            case "up": Engine.PointerUp(Find(w[1])); break;
+            case "type": Find(w[1]).GetComponent<InputField>().text = w.Length > 2 ? w[2] : ""; break;
+            case "key": Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
+            case "scene": SceneManager.LoadScene(w[1]); break;
+            case "mouse":
+                string[] xy = w[2].Split(' ');
+                Engine.MouseMove(new Vector3(float.Parse(xy[0]), float.Parse(xy[1]), 0));
+                if (w[1] == "down") Engine.MouseDown();
+                if (w[1] == "up") Engine.MouseUp();
+                break;
+            default: Console.WriteLine("? " + w[0]); return;
+        }
+        // An input takes effect within one frame, as on a device.
+        Engine.Step();
+    }
+
+    /// <summary>
+    /// The first active object, in screen order, whose name or path ("Canvas/a/b", or its end "a/b") is key.
+    /// </summary>
+    static GameObject Find(string key)
+    {
+        foreach (GameObject go in Engine.Roots())
+        {
+            GameObject found = Find(go.transform, go.name, key);
+            if (found != null)
+                return found;
+        }
+        throw new Exception("no active object " + key);
+    }
+
+    static GameObject Find(Transform t, string path, string key)
+    {
+        if (!t.gameObject.activeSelf)
+            return null;
+        if (t.name == key || path == key || path.EndsWith("/" + key))
+            return t.gameObject;
+        for (int i = 0; i < t.childCount; i++)
+        {
+            GameObject found = Find(t.GetChild(i), path + "/" + t.GetChild(i).name, key);
+            if (found != null)
+                return found;
+        }
+        return null;
+    }
+
+    static void Print(Transform t, string indent)
+    {
+        if (!t.gameObject.activeSelf)
+            return;
+        GameObject go = t.gameObject;
+        string s = indent + go.name;
+        if (go.GetComponent<Button>() != null) s += " <button>";
+        if (go.GetComponent<Text>() != null) s += " \"" + go.GetComponent<Text>().text + "\"";
+        if (go.GetComponent<Image>() != null && go.GetComponent<Image>().sprite != null) s += " [" + go.GetComponent<Image>().sprite.name + "]";
+        if (go.GetComponent<Toggle>() != null) s += " on=" + go.GetComponent<Toggle>().isOn;
+        if (go.GetComponent<Slider>() != null) s += " value=" + go.GetComponent<Slider>().value;
+        if (go.GetComponent<InputField>() != null) s += " input=\"" + go.GetComponent<InputField>().text + "\"";
+        Console.WriteLine(s);
+        for (int i = 0; i < t.childCount; i++)
+            Print(t.GetChild(i), indent + "  ");
+    }
+}

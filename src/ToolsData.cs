@@ -1,0 +1,7 @@
+/// <summary>
+/// Stock of one tool.
+/// </summary>
+public class ToolsData
+{
+    public int num;
+}

@@ -1,0 +1,47 @@
+using Assets.Scripts.GDK;
+using GDK;
+
+/// <summary>
+/// Offer a tool button opens when the player has neither that tool nor 100 coins: a rewarded video
+/// grants one of the tool.
+/// </summary>
+public class VideoConfirmPanel : gdk_base_UI
+{
+    public static VideoConfirmPanel Instance;
+
+    private int toolId;
+
+    public override void OnLoad()
+    {
+        Instance = this;
+    }
+
+    /// <summary>
+    /// toolId is the button's btnIndex.
+    /// </summary>
+    public void SetToolId(int id)
+    {
+        toolId = id;
+    }
+
+    public void OnWatchClick()
+    {
+        gdk_game_manager.PlaySound(AudioID.click);
+        GameManager.PlayAdvert(Advans.STOREPLAY, "4", () =>
+        {
+            ModuleManger.Module<GameSceneModule>().OnGainTools(GameSceneModule.rewardTypes[toolId], 1);
+            gameObject.SetActive(false);
+        }, () =>
+        {
+            gdk_game_manager.message("Advertisement is being prepared");
+        }, () =>
+        {
+        });
+    }
+
+    public void OnCloseClick()
+    {
+        gdk_game_manager.PlaySound(AudioID.click);
+        gameObject.SetActive(false);
+    }
+}
