@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Assets.Scripts.GDK;
 using GDK;
 using UnityEngine;
@@ -27,6 +28,7 @@ public class MuzzuleBoxModule : gdk_base_Imodule
         gdk_game_manager.AddEventListener<Vector2>(EventID.GAME_SHOOT_MOVE, aim);
         gdk_game_manager.AddEventListener(EventID.GAME_SHOOT_OUT, shoot);
         gdk_game_manager.AddEventListener(EventID.GAME_SHOOP_START, OnShootStart);
+        gdk_game_manager.AddEventListener<List<int>>(EventID.GAME_BALL_NUM_CHANGE, OnBallNum);
     }
 
     public void SetCanShoot(bool bCan)
@@ -71,6 +73,16 @@ public class MuzzuleBoxModule : gdk_base_Imodule
     }
 
     /// <summary>
+    /// BallBox counts down the balls still to fire ([2, remaining]). The recall is offered once none is left: only
+    /// balls that have left come back to BallFindWay, and the turn waits for every ball.
+    /// </summary>
+    void OnBallNum(List<int> nums)
+    {
+        if (nums[0] == 2 && nums[1] == 0)
+            gdk_game_manager.DispachEvent(EventID.SHOW_PLAY_RECORD);
+    }
+
+    /// <summary>
     /// Aims from the world muzzle at pos. A point that is not above the muzzle leaves no aim.
     /// </summary>
     void aim(Vector2 pos)
@@ -92,8 +104,8 @@ public class MuzzuleBoxModule : gdk_base_Imodule
     }
 
     /// <summary>
-    /// Fires the last aim: the first ball back sets the next muzzle, and the menu gives way to the
-    /// recall button.
+    /// Fires the last aim: the first ball back sets the next muzzle, and the menu hides until the recall
+    /// button shows.
     /// </summary>
     void shoot()
     {
@@ -107,7 +119,6 @@ public class MuzzuleBoxModule : gdk_base_Imodule
         ModuleManger.Module<BallFindWayModule>().SetShoot(false);
         gdk_game_manager.DispachEvent<Vector2>(EventID.GAME_BALL_FORCE, direction);
         gdk_game_manager.DispachEvent(EventID.HIDE_PLAY_MENU);
-        gdk_game_manager.DispachEvent(EventID.SHOW_PLAY_RECORD);
     }
 
     /// <summary>

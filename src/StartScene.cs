@@ -32,6 +32,8 @@ public class StartScene : gdk_base_scene
 		else
 		{
 			DateTime dateTime = this.ConvertLongToDateTime(GameData.dayFirstLogin);
+			// The first start of a new day gives the shop's ad chest its daily views again.
+			if (dateTime.Date != DateTime.Now.Date) GameData.dayLookAd = 0;
 			if (dateTime.Date == DateTime.Now.Date)
 			{
 				gdk_game_manager.log("当天不重置周礼包");

@@ -30,6 +30,10 @@ public class VideoConfirmPanel : gdk_base_UI
         GameManager.PlayAdvert(Advans.STOREPLAY, "4", () =>
         {
             ModuleManger.Module<GameSceneModule>().OnGainTools(GameSceneModule.rewardTypes[toolId], 1);
+            // A tool button reads its stock on start: it reads it again so the tool can be used now.
+            foreach (GameBtnBox btn in transform.parent.gameObject.GetComponentsInChildren<GameBtnBox>())
+                if (btn.btnIndex == toolId)
+                    btn.OnStart();
             gameObject.SetActive(false);
         }, () =>
         {

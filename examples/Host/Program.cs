@@ -2,10 +2,12 @@
 // stand-in, starts the GM switch stand-in, loads scene 0 and then reads a player's commands on standard input:
 //   run <seconds> | click <name or path> | down|move|up <name> | mouse down|move|up <x> <y> | type <name> <text>
 //   key <KeyCode> | scene <name> | screen | quit
+//   guide <GuideID field> [alert id]  a guide on the guide layer, as a caller opens one (ALERT: its OnData(id, callback))
 // Settings: HOST_PREFS (the PlayerPrefs file, default ~/.brickgame-prefs), GM_SWITCH_FILE (the switch JSON,
 // default stubs/GmSwitchServer/switches.json).
 using System;
 using System.IO;
+using Assets.Scripts.GDK;
 using SDK.Scripts.App;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -57,9 +59,19 @@ static class Program
             case "down": Engine.PointerDown(Find(w[1])); break;
             case "move": Engine.PointerEnter(Find(w[1])); break;
             case "up": Engine.PointerUp(Find(w[1])); break;
-            case "type": Find(w[1]).GetComponent<InputField>().text = w.Length > 2 ? w[2] : ""; break;
+            case "type":
+                InputField field = Find(w[1]).GetComponent<InputField>();
+                field.text = w.Length > 2 ? w[2] : "";
+                field.onEndEdit.Invoke(field.text);
+                break;
             case "key": Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
             case "scene": SceneManager.LoadScene(w[1]); break;
+            case "guide":
+                GameObject guide = gdk_load.loadPrefab((string)typeof(GuideID).GetField(w[1]).GetValue(null));
+                gdk_scene_manager.addGuide(guide);
+                if (guide.GetComponent<BaseGuideLayer>() != null) guide.GetComponent<BaseGuideLayer>().callback = () => Console.WriteLine("guide callback");
+                else guide.GetComponent<GuideAlert>().OnData(int.Parse(w[2]), () => { Console.WriteLine("guide callback"); gdk_scene_manager.delGuide(guide); });
+                break;
             case "mouse":
                 string[] xy = w[2].Split(' ');
                 Engine.MouseMove(new Vector3(float.Parse(xy[0]), float.Parse(xy[1]), 0));
@@ -107,9 +119,9 @@ static class Program
             return;
         GameObject go = t.gameObject;
         string s = indent + go.name;
-        if (go.GetComponent<Button>() != null) s += " <button>";
+        if (go.GetComponent<Button>() != null) s += go.GetComponent<Button>().interactable ? " <button>" : " <button off>";
         if (go.GetComponent<Text>() != null) s += " \"" + go.GetComponent<Text>().text + "\"";
-        if (go.GetComponent<Image>() != null && go.GetComponent<Image>().sprite != null) s += " [" + go.GetComponent<Image>().sprite.name + "]";
+        if (go.GetComponent<Image>() != null && go.GetComponent<Image>().overrideSprite != null) s += " [" + go.GetComponent<Image>().overrideSprite.name + "]";
         if (go.GetComponent<Toggle>() != null) s += " on=" + go.GetComponent<Toggle>().isOn;
         if (go.GetComponent<Slider>() != null) s += " value=" + go.GetComponent<Slider>().value;
         if (go.GetComponent<InputField>() != null) s += " input=\"" + go.GetComponent<InputField>().text + "\"";

@@ -1,4 +1,5 @@
 // Stand-in for the ASCBasemanote Android ad SDK: it prints what it is asked and answers at once; every video succeeds.
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace ASCBasemanote
@@ -12,6 +13,16 @@ namespace ASCBasemanote
         public delegate void VideoHandler(CallBackStatus status);
 
         public VideoHandler OnVideoCallBack;
+
+        /// <summary>
+        /// Whether the SDK offers its own exit flow (IsSupportExit); off unless a test's own call sets it.
+        /// </summary>
+        public bool supportExit = false;
+
+        /// <summary>
+        /// Every call the game made, by name ("Init", "SDKExit", ...).
+        /// </summary>
+        public List<string> calls = new List<string>();
 
         bool inited;
 
@@ -49,7 +60,7 @@ namespace ASCBasemanote
 
         public bool IsSupportExit()
         {
-            return false;
+            return supportExit;
         }
 
         public void SDKExit()
@@ -57,8 +68,9 @@ namespace ASCBasemanote
             Print("SDKExit");
         }
 
-        static void Print(string msg)
+        void Print(string msg)
         {
+            calls.Add(msg.Split(' ')[0]);
             Debug.Log("[ad sdk] " + msg);
         }
     }

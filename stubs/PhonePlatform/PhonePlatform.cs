@@ -21,6 +21,16 @@ namespace UnityStandIn
         /// </summary>
         public List<string> events = new List<string>();
 
+        /// <summary>
+        /// The "ret" of every ad show answer: 1 shown (the default), 2 cancelled, anything else failed; only a test's own call changes it.
+        /// </summary>
+        public int adResult = 1;
+
+        /// <summary>
+        /// Every action the game asked for, as "&lt;action id&gt; &lt;text&gt;".
+        /// </summary>
+        public List<string> actions = new List<string>();
+
         private string _listener;
         private SDKPlatCfg _cfg;
 
@@ -60,7 +70,8 @@ namespace UnityStandIn
 
         public string DoAction(platActionID id, string str = "")
         {
-            Console.WriteLine("[platform] action " + (int)id + " " + str);
+            Console.WriteLine("[platform] action " + (int)id + " " + id + " " + str);
+            actions.Add((int)id + " " + str);
             switch (id)
             {
                 case platActionID.actionMobileResolution:
@@ -87,7 +98,7 @@ namespace UnityStandIn
                     var ask = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(str);
                     var ad = new JsonObject();
                     ad.Add("placementId", ask["placementId"]);
-                    ad.Add("ret", 1);
+                    ad.Add("ret", adResult);
                     Answer("action", (int)platEvent.event_ShowAdvert, SimpleJson.SimpleJson.SerializeObject(ad));
                     return string.Empty;
                 }
@@ -102,6 +113,7 @@ namespace UnityStandIn
 
         private void Answer(string method, int code, string data)
         {
+            Console.WriteLine("[platform] answer " + method + " " + code + (method == "action" ? " " + (platEvent)code : "") + " " + data);
             var msg = new JsonObject();
             msg.Add("method", method);
             msg.Add("code", code);

@@ -11,10 +11,11 @@ namespace UnityEngine
         public bool IsName(string name) { return state == name; }
     }
 
-    // Play(name) starts a state whose normalizedTime grows by 2 per second of scaled time (a 0.5 s clip).
+    // Play(name) starts a state whose normalizedTime grows by 2 per second of scaled time (a 0.5 s clip). defaultState stands in
+    // for the controller's default state (set by a view): until a Play it starts when first looked at, as Unity starts it on enable.
     public class Animator : Behaviour
     {
-        string state;
+        string state, defaultState;
         float startTime;
         public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController();
         public void Play(string stateName, int layer, float normalizedTime)
@@ -24,6 +25,7 @@ namespace UnityEngine
         }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
+            if (state == null && defaultState != null) Play(defaultState, 0, 0);
             return new AnimatorStateInfo { state = state, normalizedTime = (Time.time - startTime) / 0.5f };
         }
     }

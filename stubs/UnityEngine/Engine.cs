@@ -11,7 +11,8 @@
 //   Engine.PressKey(KeyCode key)  GetKeyDown and GetKeyUp are true during the next frame only.
 //   Engine.PointerDown/PointerEnter/PointerUp(GameObject go)  move Input.mousePosition over the object (its world position + 360,640)
 //       and call IPointerXHandler on that object's components.
-//   Engine.Click(GameObject go)  invokes the object's Button.onClick when active, enabled and interactable.
+//   Engine.Click(GameObject go)  invokes the object's Button.onClick when active, enabled and interactable; on a Toggle (no Button) it
+//       flips isOn instead, except that an on Toggle of a ToggleGroup without allowSwitchOff stays on.
 //   Engine.Roots()  the live root objects.
 // Exceptions thrown by Unity messages and coroutines are printed ("[exception] ...") and the frame goes on, as in Unity;
 // host calls (Click, Pointer*) let them through.
@@ -114,6 +115,12 @@ namespace UnityStandIn
 
         public static void Click(GameObject go)
         {
+            Toggle t = go.GetComponent<Toggle>();
+            if (t != null && go.GetComponent<Button>() == null)
+            {
+                if (go.activeInHierarchy && t.enabled && t.interactable) t.isOn = !t.isOn || (t.group != null && !t.group.allowSwitchOff);
+                return;
+            }
             Button b = go.GetComponent<Button>();
             if (go.activeInHierarchy && b.enabled && b.interactable) b.onClick.Invoke();
         }

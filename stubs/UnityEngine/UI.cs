@@ -18,7 +18,7 @@ namespace UnityEngine.Events
         internal void InvokePersistent(object[] args)
         {
             foreach (KeyValuePair<Object, MethodInfo> call in persistent.ToArray())
-                if (call.Key) call.Value.Invoke(call.Key, BindingFlags.DoNotWrapExceptions, null, args, null);
+                if (call.Key) call.Value.Invoke(call.Key, BindingFlags.DoNotWrapExceptions, null, call.Value.GetParameters().Length == 0 ? new object[0] : args, null);
         }
     }
 
@@ -103,7 +103,12 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
     }
 
-    public class InputField : Selectable { public string text { get; set; } = ""; }
+    public class InputField : Selectable
+    {
+        public string text { get; set; } = "";
+        public class SubmitEvent : UnityEvent<string> { }
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+    }
 
     public class Scrollbar : Selectable
     {
@@ -123,7 +128,32 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Toggle : Selectable { public bool isOn { get; set; } }
+    // isOn calls onValueChanged when it changes; a Toggle of a ToggleGroup that turns on first turns the group's others off.
+    public class Toggle : Selectable
+    {
+        public class ToggleEvent : UnityEvent<bool> { }
+        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+        ToggleGroup toggleGroup;
+        public ToggleGroup group { get { return toggleGroup; } set { toggleGroup = value; if (value != null && !value.toggles.Contains(this)) value.toggles.Add(this); } }
+        bool on;
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (value == on) return;
+                on = value;
+                if (value && toggleGroup != null) foreach (Toggle t in toggleGroup.toggles.ToArray()) if (t != this) t.isOn = false;
+                onValueChanged.Invoke(value);
+            }
+        }
+    }
+
+    public class ToggleGroup : UIBehaviour
+    {
+        public bool allowSwitchOff { get; set; }
+        internal List<Toggle> toggles = new List<Toggle>();
+    }
 
     public class ContentSizeFitter : UIBehaviour
     {

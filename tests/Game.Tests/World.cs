@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using Assets.Scripts.GDK;
 using UnityEngine.SceneManagement;
 using UnityStandIn;
 using Xunit;
@@ -21,11 +25,20 @@ static class World
         throw new DirectoryNotFoundException("src/Game.csproj");
     }
 
+    /// <summary>
+    /// The switch request never leaves this machine: until a test serves its own switch file, it goes to a closed local port.
+    /// </summary>
+    [ModuleInitializer]
+    internal static void PointTheSwitchRequestHere()
+    {
+        SDKManager.GmPath = "http://127.0.0.1:9/";
+    }
+
     /// <summary>A new player: an empty PlayerPrefs file.</summary>
     public static void Fresh()
     {
         prefs = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".prefs");
-        Engine.Init(Src, prefs);
+        Restart();
     }
 
     /// <summary>A new player's first start: the boot scene runs until the start scene shows.</summary>
@@ -40,5 +53,7 @@ static class World
     public static void Restart()
     {
         Engine.Init(Src, prefs);
+        // A new process starts with no scene history to go back through.
+        ((List<string>)typeof(gdk_scene_manager).GetField("sceneList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
     }
 }

@@ -38,13 +38,12 @@ namespace Assets.Scripts.GDK
 
             for (int i = 0; i < threadLen; i++)
             {
-                // The delegate captures this variable, which is assigned below before Start runs.
                 Thread thread = threadObj[i];
                 ThreadStart threadstat = delegate
                 {
                     if (checkedAll(URLlist))
                     {
-                        thread.Abort();
+                        return; // ends the thread: Thread.Abort throws on .NET
                     }
                     else
                     {
@@ -52,7 +51,7 @@ namespace Assets.Scripts.GDK
                         // With 5 threads, at most 10 URLs are handed out per call.
                         DownLoadFun(URLlist, itemStartCallBack, (end) =>
                         {
-                            if (!end)
+                            if (end)
                             {
                                 DownLoadFun(URLlist, itemStartCallBack, (end1) =>
                                 {
@@ -79,9 +78,13 @@ namespace Assets.Scripts.GDK
         }
         private void DownLoadFun(List<string> URLlist, Action<string> itemStartCallBack, Action<Boolean> DownLoadCallback)
         {
-            if (!checkedAll(URLlist))
+            string URL = null;
+            lock (URLlist) // the threads of a call take from this list at the same time
             {
-                string URL = nextURL(URLlist);
+                if (!checkedAll(URLlist)) URL = nextURL(URLlist);
+            }
+            if (URL != null)
+            {
                 DownLoadAction(URL, itemStartCallBack);
             }
             // Passes true while URLs remain after this one was taken.

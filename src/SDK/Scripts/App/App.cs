@@ -75,7 +75,7 @@ namespace SDK.Scripts.App
                     case "logWarning":
                         LogWarning(msg);
                         break;
-                    case "LogError":
+                    case "logError":
                         LogError(msg);
                         break;
                     default:

@@ -172,6 +172,7 @@ namespace SDK.Scripts.Network
         private void OnConnectSuccess(object sender)
         {
             UDSocket.NetDataRecv += OnRecvMessage;
+            SendMessage();
             if (NetConnEvent != null)
             {
                 NetConnEvent.Invoke(true);
@@ -282,6 +283,7 @@ namespace SDK.Scripts.Network
                     _bufRecv_len += count;
                     copied += count;
                 }
+                ParseMessage();
             }
         }
 
@@ -392,6 +394,7 @@ namespace SDK.Scripts.Network
                     }
                     Array.Copy(bytes, 0, _bufferSend, _bufSend_len, len);
                     _bufSend_len += len;
+                    SendMessage();
                     return bytes.Length;
                 }
             }

@@ -347,7 +347,7 @@ namespace SDK.Scripts.Network
                             NetDataRecv(this, state.buffer, recvLenth); //回调
                         }
                         Array.Clear(state.buffer, 0, recvLenth);
-                        RecvMsg(state);
+                        if (_isConnect) RecvMsg(state); // a listener may have closed the socket
                     }
                 }
                 catch (SocketException se)
