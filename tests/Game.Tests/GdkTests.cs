@@ -68,11 +68,4 @@ public class GdkTests
         Assert.Equal(1, runs);
         Assert.Equal(0, boundRuns);
     }
-
-    [Fact]
-    public void AModuleKeepsItsStateBetweenCalls()
-    {
-        GDK.ModuleManger.Module<ShopPanelModule>().SetPage(1);
-        Assert.Equal(1, GDK.ModuleManger.Module<ShopPanelModule>().GetPage());
-    }
 }

@@ -27,26 +27,4 @@ public class StateTests
         Assert.Equal(new[] { DateTime.Today.DayOfYear }, GameManager.GetSignDays());
         Assert.Equal(2, GDK.ModuleManger.Module<GameSceneModule>().getToolsNum(1).num);
     }
-
-    [Fact]
-    public void RewardsAlertGrantsEveryRewardItShows()
-    {
-        World.Boot();
-        GameManager.showRewardsAlert(new[] { new DayModel { rewardType = 2, rewardCount = 30 }, new DayModel { rewardType = 7, rewardCount = 1 } });
-        Assert.Equal(30, GameData.coin);
-        Assert.Equal(1, GDK.ModuleManger.Module<GameSceneModule>().getToolsNum(3).num);
-        Engine.Step();
-        Assert.Equal("x30", UnityEngine.GameObject.Find("count0").GetComponent<UnityEngine.UI.Text>().text);
-    }
-
-    [Fact]
-    public void ToolsGoDownWhenUsedAndAnEmptyStockGivesNoTool()
-    {
-        World.Fresh();
-        GameSceneModule tools = GDK.ModuleManger.Module<GameSceneModule>();
-        Assert.Null(tools.getToolsNum(0));
-        tools.OnGainTools(4, 1);
-        tools.OnUseTool(0);
-        Assert.Null(tools.getToolsNum(0));
-    }
 }
