@@ -16,7 +16,7 @@ public class BallMove : gdk_base_UI
     {
 
     }
-    void OnCollisonStay2D(Collision2D collision)
+    void OnCollisionStay2D(Collision2D collision)
     {
         // After more than a second of contact with an Enemy, pushes the ball with a tiny force in
         // one of four random directions.

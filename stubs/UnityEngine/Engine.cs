@@ -1,4 +1,4 @@
-// Host API (not part of Unity) and the frame loop of the stand-in world.
+// Stand-in for the Unity player loop: the host API (not part of Unity) and the frame loop of the stand-in world.
 //
 //   Engine.Init(string assetsPath, string prefsFile)  resets the world (objects destroyed with OnDestroy, as when the player quits; time 0, input cleared, asset cache
 //       emptied) and sets Application.dataPath = assetsPath, streamingAssetsPath = assetsPath/StreamingAssets, the Resources root
