@@ -94,19 +94,10 @@ namespace DG.Tweening
         {
             foreach (Tween tween in tweens.ToArray())
             {
-                // As DOTween's safe mode: a setter or callback that throws ends only its own tween.
-                try
+                if (!tween.Tick(Time.deltaTime))
                 {
-                    if (tween.Tick(Time.deltaTime))
-                    {
-                        continue;
-                    }
+                    tweens.Remove(tween);
                 }
-                catch (Exception e)
-                {
-                    Debug.LogWarning("[DOTween] tween dropped: " + e);
-                }
-                tweens.Remove(tween);
             }
         }
     }

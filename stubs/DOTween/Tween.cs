@@ -7,7 +7,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, InElastic }
+    public enum Ease { Unset, InElastic }
 
     public enum LoopType { Restart, Incremental }
 

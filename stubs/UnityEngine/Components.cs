@@ -15,7 +15,7 @@ namespace UnityEngine
     // for the controller's default state (set by a view): until a Play it starts when first looked at, as Unity starts it on enable.
     public class Animator : Behaviour
     {
-        string state, defaultState;
+        string state, defaultState = null;
         float startTime;
         public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController();
         public void Play(string stateName, int layer, float normalizedTime)

@@ -12,7 +12,7 @@
 //   Engine.PointerDown/PointerEnter/PointerUp(GameObject go)  move Input.mousePosition over the object (its world position + 360,640)
 //       and call IPointerXHandler on that object's components.
 //   Engine.Click(GameObject go)  invokes the object's Button.onClick when active, enabled and interactable; on a Toggle (no Button) it
-//       flips isOn instead, except that an on Toggle of a ToggleGroup without allowSwitchOff stays on.
+//       flips isOn instead, except that an on Toggle of a ToggleGroup stays on.
 //   Engine.Roots()  the live root objects.
 // Exceptions thrown by Unity messages and coroutines are printed ("[exception] ...") and the frame goes on, as in Unity;
 // host calls (Click, Pointer*) let them through.
@@ -44,14 +44,13 @@ namespace UnityStandIn
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static float fixedTime;
-        static Camera defaultCamera;
 
         public static void Init(string assetsPath, string prefsFile)
         {
             foreach (GameObject root in roots.ToArray()) SendDestroy(root);
             foreach (GameObject root in roots) MarkDestroyed(root);
             roots.Clear(); assets.Clear(); destroyQueue.Clear(); coroutines.Clear();
-            pendingScene = null; activeScene = default(Scene); defaultCamera = null;
+            pendingScene = null; activeScene = default(Scene);
             Time.time = Time.deltaTime = fixedTime = 0; Time.timeScale = 1;
             Input.mouseHeld = Input.mouseDown = Input.mouseUp = false; Input.keys.Clear(); Input.mousePosition = Vector3.zero;
             Engine.assetsPath = assetsPath;
@@ -110,7 +109,7 @@ namespace UnityStandIn
         static PointerEventData Pointer(GameObject go)
         {
             Input.mousePosition = go.transform.position + new Vector3(Screen.width / 2, Screen.height / 2, 0);
-            return new PointerEventData { position = Input.mousePosition };
+            return new PointerEventData();
         }
 
         public static void Click(GameObject go)
@@ -118,7 +117,7 @@ namespace UnityStandIn
             Toggle t = go.GetComponent<Toggle>();
             if (t != null && go.GetComponent<Button>() == null)
             {
-                if (go.activeInHierarchy && t.enabled && t.interactable) t.isOn = !t.isOn || (t.group != null && !t.group.allowSwitchOff);
+                if (go.activeInHierarchy && t.enabled && t.interactable) t.isOn = !t.isOn || t.group != null;
                 return;
             }
             Button b = go.GetComponent<Button>();
@@ -442,7 +441,7 @@ namespace UnityStandIn
             return assets[key] = result;
         }
 
-        // The first Camera of the world, else one kept outside the world.
+        // The first Camera of the world, or null as in Unity.
         internal static Camera MainCamera()
         {
             foreach (GameObject root in roots.ToArray())
@@ -450,8 +449,7 @@ namespace UnityStandIn
                 Camera c = root.GetComponentInChildren<Camera>();
                 if (c != null) return c;
             }
-            if (defaultCamera == null) defaultCamera = new GameObject("Main Camera", true).AddComponent<Camera>();
-            return defaultCamera;
+            return null;
         }
     }
 }

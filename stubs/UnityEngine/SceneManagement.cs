@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.SceneManagement (loads complete at the start of the next Engine.Step) and the UnityEngine.Networking namespace.
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {

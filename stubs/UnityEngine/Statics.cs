@@ -81,8 +81,7 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Set(key, value); }
         public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue; }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void Save() { File.WriteAllText(file, JsonSerializer.Serialize(values)); }
+        static void Save() { File.WriteAllText(file, JsonSerializer.Serialize(values)); }
     }
 
     public static class Resources

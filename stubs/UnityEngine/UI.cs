@@ -53,7 +53,6 @@ namespace UnityEngine.EventSystems
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public class PointerEventData
     {
-        public Vector2 position { get; set; }
     }
     public class UIBehaviour : MonoBehaviour { }
 }
@@ -151,7 +150,6 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : UIBehaviour
     {
-        public bool allowSwitchOff { get; set; }
         internal List<Toggle> toggles = new List<Toggle>();
     }
 

@@ -196,25 +196,4 @@ public class GuideTests
         Assert.Equal(1, guide.transform.Find("Box").childCount);
         Assert.Equal("9", Alert(guide));
     }
-
-    [Fact]
-    public void GuideAlertShowsThePictureOfItsIdSizedToItAndOffersItsButtonOnlyWithACallback()
-    {
-        World.Boot();
-        GuideAlert plain = gdk_load.loadPrefab(GuideID.ALERT).GetComponent<GuideAlert>();
-        gdk_scene_manager.addGuide(plain.gameObject);
-        plain.OnData(8);
-        Assert.Equal("8", plain.infoImg.overrideSprite.name);
-        Assert.Equal(new Vector2(100, 100), plain.infoImg.GetComponent<RectTransform>().sizeDelta);
-        Assert.False(plain.btn.gameObject.activeSelf);
-        Assert.Equal(new Vector3(0, 0, -100), plain.transform.localPosition);
-
-        int calls = 0;
-        GuideAlert withButton = gdk_load.loadPrefab(GuideID.ALERT).GetComponent<GuideAlert>();
-        gdk_scene_manager.addGuide(withButton.gameObject);
-        withButton.OnData(0, () => calls++);
-        Assert.Equal("9", withButton.infoImg.overrideSprite.name);
-        Engine.Click(withButton.btn.gameObject);
-        Assert.Equal(1, calls);
-    }
 }

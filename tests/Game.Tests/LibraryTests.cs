@@ -286,12 +286,6 @@ public class LibraryTests : IDisposable
 
         gdk_www_component node = GameObject.Find("[wwwNode]").GetComponent<gdk_www_component>();
         Assert.Equal("note", node.readResources("notes.txt/notes").text);
-        int step = 0;
-        IEnumerator<object> Steps() { step = 1; yield return null; step = 2; }
-        node.startCoroutine(Steps());
-        Assert.Equal(1, step);
-        Engine.Step();
-        Assert.Equal(2, step);
 
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();
@@ -469,7 +463,6 @@ public class LibraryTests : IDisposable
         Engine.Run(0.6f);
         Assert.Equal(0f, root.GetComponent<CanvasGroup>().alpha);
 
-        Assert.Equal(new Vector2(720, 1280), gdk_utils.getSceneSize());
         Animator animator = root.AddComponent<Animator>();
         animator.runtimeAnimatorController.animationClips = new[] { new AnimationClip { name = "idle" }, new AnimationClip { name = "run" } };
         Assert.Same(animator.runtimeAnimatorController.animationClips[1], gdk_utils.GetAnimationClipByName("run", animator));

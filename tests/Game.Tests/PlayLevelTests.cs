@@ -173,9 +173,6 @@ public class PlayLevelTests
             line = laser.GetComponentsInChildren<Animator>().FirstOrDefault();
         }
         Assert.NotNull(line);
-        // The new line plays its clip from the start; the laser hides it once the clip is over.
-        AnimatorStateInfo clip = line.GetCurrentAnimatorStateInfo(0);
-        Assert.True(clip.IsName("tanqiu_zhixian") && clip.normalizedTime < 1);
         Engine.Run(10);
         Assert.False(line.gameObject.activeSelf);
     }

@@ -1,26 +1,15 @@
 using System.Collections.Generic;
 using Assets.Scripts.GDK;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityStandIn;
 using Xunit;
 
 public class PlayTests
 {
-    /// <summary>Boots, opens the play scene and starts level 1 from the preview, as a player would.</summary>
-    public static void StartLevel()
-    {
-        World.Boot();
-        SceneManager.LoadScene(SceneID.PLAY);
-        Engine.Run(0.5f);
-        Engine.Click(GameObject.Find("btnNormal"));
-        Engine.Run(0.5f);
-    }
-
     [Fact]
     public void ADragFromTheMuzzleAndReleaseFiresTheVolleyTheWayDragged()
     {
-        StartLevel();
+        Play.StartLevel();
         List<Vector2> shots = new List<Vector2>();
         Callback<Vector2> onForce = d => shots.Add(d);
         gdk_game_manager.AddEventListener<Vector2>(EventID.GAME_BALL_FORCE, onForce);

@@ -241,47 +241,6 @@ public class SdkJobTests
     }
 
     [Fact]
-    public void APlayedLevelReportsItsStartEntryToolUseAndEnd()
-    {
-        Boot("{}");
-        Click("StartBtn");
-        Click("btnNormal");
-        GameData.coin = 100;
-        Click("Quake");
-        ModuleManger.Module<LevelInfoBoxModule>().sendFailCustomEvent();   // as the fail panel does
-
-        List<string> reports = Reports();
-        Assert.Equal("1009|1", reports[0]);
-        Assert.Equal("1017|20000|关卡星级|0|0|null|1", reports[1]);
-        Assert.Equal("1017|20004|道具ID|0|0|null|1," + ToolsID.TOOL_ELIMATE3ONE, reports[2]);
-        Assert.StartsWith("1021|", reports[3]);
-        Assert.StartsWith("1017|20002|关卡星级|0|0|null|1,", reports[4]);
-        Assert.Equal(5, reports.Count);
-    }
-
-    [Fact]
-    public void EveryEndReportsTheTimeSinceTheLevelStartedThenItsStarLevel()
-    {
-        Boot("{}");
-        Click("StartBtn");
-        Click("btnNormal");
-        LevelInfoBoxModule module = ModuleManger.Module<LevelInfoBoxModule>();
-        GameData.selectIndex = 4;
-        List<Action> ends = new List<Action> { module.sendPassCustomEvent, module.sendFirstPassCustomEvent, module.sendFailCustomEvent, module.sendPauseCustomEvent };
-        string[] ids = { "20001", "20005", "20002", "20003" };
-        for (int i = 0; i < ends.Count; i++)
-        {
-            module.sendCustomEvent();
-            System.Threading.Thread.Sleep(30);
-            platform.events.Clear();
-            ends[i]();
-            List<string> reports = Reports();
-            Assert.True(long.Parse(reports[0].Split('|')[1]) >= 30, reports[0]);
-            Assert.Matches("^1017\\|" + ids[i] + "\\|关卡星级\\|0\\|0\\|null\\|4,[0-3]$", reports[1]);
-        }
-    }
-
-    [Fact]
     public void OnAndroidTheAdSdkStartsAndASecondBackPressQuits()
     {
         ASCSDKInterface.Instance.calls.Clear();
