@@ -59,7 +59,7 @@ public static class GameManager
 
     /// <summary>
     /// Reward i is shown on the alert's children named "count{i}" (Text, "xN") and "icon{i}"
-    /// (Image); a child the view lacks is skipped.
+    /// (Image).
     /// </summary>
     static void showRewards(string alertId, DayModel[] rewards)
     {
@@ -67,12 +67,8 @@ public static class GameManager
         {
             for (int i = 0; i < rewards.Length; i++)
             {
-                Transform count = gdk_utils.FindChild(node.transform, "count" + i);
-                if (count != null)
-                    count.GetComponent<Text>().text = "x" + rewards[i].rewardCount;
-                Transform icon = gdk_utils.FindChild(node.transform, "icon" + i);
-                if (icon != null)
-                    icon.GetComponent<Image>().sprite = gdk_game_manager.loadSprite(REWARD_ICONS[rewards[i].rewardType - 2]);
+                gdk_utils.FindChild(node.transform, "count" + i).GetComponent<Text>().text = "x" + rewards[i].rewardCount;
+                gdk_utils.FindChild(node.transform, "icon" + i).GetComponent<Image>().sprite = gdk_game_manager.loadSprite(REWARD_ICONS[rewards[i].rewardType - 2]);
             }
         });
     }

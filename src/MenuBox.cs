@@ -1,5 +1,4 @@
 using Assets.Scripts.GDK;
-using GDK;
 
 /// <summary>
 /// Bottom menu of the play scene with the tool buttons (GameBtnBox children) and the way to the
@@ -7,12 +6,6 @@ using GDK;
 /// </summary>
 public class MenuBox : gdk_base_UI
 {
-    public override void OnLoad()
-    {
-        // The score module listens from its creation on, so it is made with the play scene.
-        ModuleManger.Module<ScoreBoxModule>();
-    }
-
     public void onShowEvent()
     {
         gameObject.SetActive(true);

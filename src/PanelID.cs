@@ -6,7 +6,7 @@ public class PanelID
     private static string PATH = "Prefabs/Panels/";
     public static string SHOP = PATH + "ShopPanel";
     /// <summary>
-    /// The same shop, opened on its package page.
+    /// The same shop prefab; the caller picks the page (ShopPanelModule.SetPage).
     /// </summary>
     public static string DIAMONDSHOP = PATH + "ShopPanel";
     public static string DAYLY = PATH + "DailyPanel";

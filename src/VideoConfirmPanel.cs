@@ -27,7 +27,7 @@ public class VideoConfirmPanel : gdk_base_UI
     public void OnWatchClick()
     {
         gdk_game_manager.PlaySound(AudioID.click);
-        GameManager.PlayAdvert(Advans.STOREPLAY, "4", () =>
+        ModuleManger.Module<AdvansBoxMoudle>().PlayAD(Advans.STOREPLAY, "4", () =>
         {
             ModuleManger.Module<GameSceneModule>().OnGainTools(GameSceneModule.rewardTypes[toolId], 1);
             // A tool button reads its stock on start: it reads it again so the tool can be used now.
@@ -38,8 +38,6 @@ public class VideoConfirmPanel : gdk_base_UI
         }, () =>
         {
             gdk_game_manager.message("Advertisement is being prepared");
-        }, () =>
-        {
         });
     }
 

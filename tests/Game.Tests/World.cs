@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Assets.Scripts.GDK;
+using SDK.Scripts.App;
 using UnityEngine.SceneManagement;
 using UnityStandIn;
 using Xunit;
@@ -26,11 +27,13 @@ static class World
     }
 
     /// <summary>
-    /// The switch request never leaves this machine: until a test serves its own switch file, it goes to a closed local port.
+    /// As the host does: the platform stand-in is handed in, and the switch request never leaves this machine: until a test
+    /// serves its own switch file, it goes to a closed local port.
     /// </summary>
     [ModuleInitializer]
-    internal static void PointTheSwitchRequestHere()
+    internal static void HandInThePlatform()
     {
+        GameSDK.GamePlat.plat = new PhonePlatform();
         SDKManager.GmPath = "http://127.0.0.1:9/";
     }
 

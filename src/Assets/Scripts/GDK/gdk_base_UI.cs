@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Assets.Scripts.GDK
 {
     /// <summary>
-    /// Base of the game's UI components. Subclasses never declare Unity messages: Awake becomes
+    /// Base of the game's UI components. Subclasses never declare Awake/Start/Update/OnDestroy: Awake becomes
     /// OnLoad then OnLoadEnd, Start becomes OnStart, Update becomes OnUpdate and OnDestroy becomes
     /// UnLoad, so listeners added in OnLoad are removed in UnLoad.
     /// </summary>

@@ -33,11 +33,6 @@ namespace SDK.Scripts.App
 
             public static void Init(SDKPlatCfg cfg)
             {
-                if (plat == null)
-                {
-                    UnityEngine.Debug.Log("GamePlat.Init: no platform");
-                    return;
-                }
                 App.CreateSDK(SDK_NAME);
                 plat.RegisterListing(SDK_NAME);
                 plat.Init(cfg);
@@ -45,31 +40,16 @@ namespace SDK.Scripts.App
 
             public static void Login(bool isGuest)
             {
-                if (plat == null)
-                {
-                    UnityEngine.Debug.Log("GamePlat.Login: no platform");
-                    return;
-                }
                 plat.Login(isGuest);
             }
 
             public static void Pay(string payJson)
             {
-                if (plat == null)
-                {
-                    UnityEngine.Debug.Log("GamePlat.Pay: no platform");
-                    return;
-                }
                 plat.Pay(payJson);
             }
 
             public static string DoAction(platActionID id, string str)
             {
-                if (plat == null)
-                {
-                    UnityEngine.Debug.Log("GamePlat.DoAction " + id + ": no platform");
-                    return string.Empty;
-                }
                 return plat.DoAction(id, str);
             }
 
