@@ -129,12 +129,11 @@ public static class GameManager
     }
 
     /// <summary>
-    /// Type used instead of a type requested three times in a row; by default interstitial "2"
-    /// and "8" swap.
+    /// Type used instead of a type requested three times in a row: interstitial "2" and "8" swap.
     /// </summary>
     public static string getOtherAdType(string adType)
     {
-        return getAdInfo("otherAdType", adType == "2" ? "8" : "2");
+        return adType == "2" ? "8" : "2";
     }
 
     /// <summary>

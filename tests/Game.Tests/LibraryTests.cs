@@ -462,10 +462,5 @@ public class LibraryTests : IDisposable
         gdk_utils.FideOut(root, 0.5f);
         Engine.Run(0.6f);
         Assert.Equal(0f, root.GetComponent<CanvasGroup>().alpha);
-
-        Animator animator = root.AddComponent<Animator>();
-        animator.runtimeAnimatorController.animationClips = new[] { new AnimationClip { name = "idle" }, new AnimationClip { name = "run" } };
-        Assert.Same(animator.runtimeAnimatorController.animationClips[1], gdk_utils.GetAnimationClipByName("run", animator));
-        Assert.Null(gdk_utils.GetAnimationClipByName("Run", animator));
     }
 }

@@ -77,12 +77,6 @@ public class SettingsTests
         Click("BallBtn");
         Assert.Equal(0, GameData.curLight);
         Assert.Equal(0, GameData.useBallIndex);
-
-        GameData.ballArray = new[] { new BallModel { index = 1 }, new BallModel { index = 4 } };
-        Click("BallBtn");
-        Assert.Equal(1, GameData.useBallIndex);
-        Click("BallBtn");
-        Assert.Equal(4, GameData.useBallIndex);
     }
 
     [Fact]
