@@ -73,6 +73,12 @@ public class AdsManager : MonoBehaviour
 
     void ExitDetection()
     {
+        // More than 2 seconds after the first press, the pending state is cleared.
+        if (IsTiming && Time.time - CountDown > 2)
+        {
+            CountDown = 0;  //直接归零
+            IsTiming = false;
+        }
         if (Input.GetKeyDown(KeyCode.Escape))
         {
 
@@ -89,12 +95,6 @@ public class AdsManager : MonoBehaviour
                 Application.Quit();
             }
 
-        }
-        // More than 2 seconds after the first press, the pending state is cleared.
-        if (IsTiming && Time.time - CountDown > 2)
-        {
-            CountDown = 0;  //直接归零
-            IsTiming = false;
         }
     }
 

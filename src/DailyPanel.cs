@@ -127,9 +127,6 @@ public class DailyPanel : gdk_base_panel
         else {
             curSignDay = signDays.Count;
             DateTime now = DateTime.Today;
-            // On Sunday the count is kept and today is never checked or advanced.
-            if (now.DayOfWeek.ToString() != "Sunday")
-            {
                 //遍历判断今天是否签过
                 for (int i = 0; i < signDays.Count; i++)
                 {
@@ -144,7 +141,6 @@ public class DailyPanel : gdk_base_panel
                     // Example: two records, neither today, gives day 3 to sign next.
                     curSignDay += 1;
                 }
-            }
         }
 
         //当签到天数为8的时候重置签到数据

@@ -37,7 +37,7 @@ public class ShopPanelItem : gdk_base_layer
 			this.addIcon02.gameObject.SetActive(flag);
 			if (flag)
 			{
-				((Component)gdk_utils.FindChild(this.addIcon02, "Text")).GetComponent<Text>().text = "+" + (num * 100f).ToString() + "%";
+				((Component)gdk_utils.FindChild(this.addIcon02, "Text")).GetComponent<Text>().text = "+" + (num * 100f).ToString("G7") + "%";
 			}
 			this.iconInfoIcon01.gameObject.SetActive(gameShopModel.itype == 1);
 			this.iconInfoIcon02.gameObject.SetActive(gameShopModel.itype == 2);

@@ -11,11 +11,6 @@ public class DailyTests
 {
     static PhonePlatform platform;
 
-    /// <summary>
-    /// DailyPanel.checkSignDay neither checks nor advances the day on a Sunday: the day to sign is then the record count.
-    /// </summary>
-    static readonly bool sunday = DateTime.Today.DayOfWeek == DayOfWeek.Sunday;
-
     /// <summary>A new player's first start, with the platform stand-in handed in.</summary>
     static void Boot()
     {
@@ -81,7 +76,7 @@ public class DailyTests
     public void OnTheSeventhDayTheWholeBundleIsGrantedAndShown()
     {
         Boot();
-        SignedBefore(sunday ? 7 : 6);
+        SignedBefore(6);
         DailyPanel panel = Open();
         Assert.Equal(7, panel.curSignDay);
 
@@ -98,7 +93,7 @@ public class DailyTests
     public void ASecondSignInTheSameDayGrantsNothingAndTheReopenedPanelShowsTheDaySigned()
     {
         Boot();
-        SignedBefore(sunday ? 3 : 2);
+        SignedBefore(2);
         DailyPanel panel = Open();
         Assert.Equal(3, panel.curSignDay);
         Click(panel.signButton.gameObject);
@@ -106,8 +101,6 @@ public class DailyTests
         Assert.Equal(1, GDK.ModuleManger.Module<GameSceneModule>().getToolsNum(Array.IndexOf(GameSceneModule.rewardTypes, 4)).num);
         Click(panel.transform.Find("CloseBtn").gameObject);
         Assert.Null(GameObject.Find("DailyPanel(Clone)"));
-        if (sunday)
-            return; // checkSignDay does not look for today's record on a Sunday, so the reopened panel offers the next day
 
         panel = Open();
         Assert.Equal(new[] { true, true, true, false, false, false }, SignedRows(panel));
@@ -121,7 +114,7 @@ public class DailyTests
     public void AfterTheSeventhDayTheCycleStartsAgainAtDayOne()
     {
         Boot();
-        SignedBefore(sunday ? 8 : 7);
+        SignedBefore(7);
         DailyPanel panel = Open();
         Assert.Equal(1, panel.curSignDay);
         Assert.DoesNotContain(true, SignedRows(panel));

@@ -241,7 +241,7 @@ public class SdkJobTests
     }
 
     [Fact]
-    public void OnAndroidTheAdSdkStartsAndASecondBackPressQuits()
+    public void OnAndroidTheAdSdkStartsAndASecondBackPressWithinTwoSecondsQuits()
     {
         ASCSDKInterface.Instance.calls.Clear();
         Boot("{}");
@@ -252,6 +252,9 @@ public class SdkJobTests
         Console.SetOut(output);
         try
         {
+            Engine.PressKey(KeyCode.Escape);
+            Engine.Step();
+            Engine.Run(3);
             Engine.PressKey(KeyCode.Escape);
             Engine.Step();
             Engine.Run(1);
