@@ -31,10 +31,10 @@ public class LevelBox: gdk_base_UI
         // set in the scene.
         if (levelType == 1)
         {
-            text.text = "关卡:" + GameData.index.ToString();
+            text.text = "关卡:" + GameData.selectIndex.ToString();
         } else if (levelType == 0)
         {
-            text.text = "LEVEL:" + GameData.index.ToString();
+            text.text = "LEVEL:" + GameData.selectIndex.ToString();
         }
         
     }

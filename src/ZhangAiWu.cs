@@ -83,7 +83,6 @@ public class ZhangAiWu : Assets.Scripts.GDK.gdk_base_UI
         itemMakeObj = this.gameObject.GetComponent<itemMake>();//获取值
         // Quake damage is a third of the count plus one. For example, num 20 takes 7.
         int start = (itemMakeObj.num / 3) + 1;
-        OnHitMore(start);
         // The quake effect is made once per block and replayed after that.
         if (dizhenGO == null)
         {
@@ -95,6 +94,7 @@ public class ZhangAiWu : Assets.Scripts.GDK.gdk_base_UI
             //地震 播放一下
             dizhenGO.GetComponentInChildren<ParticleSystem>().Play();
         }
+        OnHitMore(start);
     }
     /// <summary>
     /// 检测爆炸

@@ -125,7 +125,7 @@ public class PlayLevelTests
     [Fact]
     public void TheRecallShowsOnceEveryBallHasLeftAndCallsThemAllBack()
     {
-        Play.StartLevel(6);
+        Play.StartLevel();
         Play.Shoot("Point1", 0);
         for (int i = 0; i < 600 && Find("DownBox") == null; i++)
         {
@@ -134,9 +134,14 @@ public class PlayLevelTests
         }
         Assert.DoesNotContain(Play.Balls(), b => b.GetComponent<BallMove>().state == BallState.Ready);
 
-        // A tap lands a frame later, after that frame's physics step, as on a device.
-        Engine.Step();
-        Assert.Contains(Play.Balls(), b => b.GetComponent<BallMove>().state == BallState.Battle);
+        // The tap comes while a ball is coming down just above the muzzle line, far to its side: sent at the
+        // muzzle, it crosses the line only there and must still be caught below it.
+        Vector2 muzzle = GDK.ModuleManger.Module<BallFindWayModule>().GetWordShootPos();
+        System.Func<GameObject, bool> low = b => b.GetComponent<Rigidbody2D>().velocity.y < 0
+            && b.transform.position.y < -488 && System.Math.Abs(b.transform.position.x - muzzle.x) > 100;
+        for (int i = 0; i < 600 && !Play.Balls().Any(low); i++)
+            Engine.Step();
+        Assert.Contains(Play.Balls(), b => low(b));
         Engine.Click(Find("downBtn"));
         Assert.DoesNotContain(Play.Balls(), b => b.GetComponent<BallMove>().state == BallState.Battle);
         Engine.Run(2);
@@ -207,6 +212,19 @@ public class PlayLevelTests
         Play.Shoot("Point2");
         Assert.Equal(665 - 120, Play.Bricks().Single(b => b.transform.localPosition.x == 0).num);
         Assert.Equal(0, Find("BottomIronBox").transform.childCount);
+    }
+
+    [Fact]
+    public void ASecondQuakeBreaksEveryBrickItReachesAndWinsTheLevel()
+    {
+        Play.StartLevel(tools: "[2,0,0,0,0]");
+        Engine.Click(Find("Quake"));
+        Engine.Step();
+        Assert.Equal(new[] { 1, 1, 1 }, Nums());
+        Engine.Click(Find("Quake"));
+        Engine.Run(1);
+        Assert.Empty(Play.Bricks());
+        Assert.NotNull(Play.Panel<GamePassPanel>());
     }
 
     [Fact]
