@@ -3,7 +3,7 @@ using GDK;
 
 /// <summary>
 /// PanelID.GAMEEND, opened on GAME_OVER_END (the player gave up the revive). It reports the fail; its buttons replay
-/// the level or go back to the level select, each after the fail screen's interstitial.
+/// the level or go back to the screen the level was opened from, each after the fail screen's interstitial.
 /// </summary>
 public class GameEndPanel : gdk_base_panel
 {
@@ -27,7 +27,7 @@ public class GameEndPanel : gdk_base_panel
     public void OnBackClick()
     {
         gdk_game_manager.PlaySound(AudioID.click);
-        System.Action go = () => gdk_game_manager.loadScene(SceneID.SELECT);
+        System.Action go = () => gdk_game_manager.blackScene();
         ModuleManger.Module<AdvansBoxMoudle>().PlayAD(Advans.XPSBBACK, "2", go, go);
     }
 }

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// <summary>
 /// PanelID.GAMEPASS, opened on GAME_WIN. It saves the level's stars (the score module's star level), unlocks the next
 /// level on a first pass and reports the pass; its buttons go to the next level, replay this one or go back to the
-/// level select, each after the pass screen's interstitial.
+/// screen the level was opened from, each after the pass screen's interstitial.
 /// </summary>
 public class GamePassPanel : gdk_base_panel
 {
@@ -60,7 +60,7 @@ public class GamePassPanel : gdk_base_panel
 
     void back()
     {
-        gdk_game_manager.loadScene(SceneID.SELECT);
+        gdk_game_manager.blackScene();
     }
 
     /// <summary>

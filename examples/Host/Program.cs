@@ -1,11 +1,12 @@
 // Example host: does the Unity player's part. It creates the engine stand-in, hands in the phone platform
 // stand-in, starts the GM switch stand-in, loads scene 0 and then reads a player's commands on standard input:
 //   run <seconds> | click <name or path> | down|move|up <name> | mouse down|move|up <x> <y> | type <name> <text>
-//   key <KeyCode> | scene <name> | screen | quit
+//   key <KeyCode> | scene <name> | screen | quit      (a name may end in #n: the n-th of that name; type sets a Slider)
 //   guide <GuideID field> [alert id]  a guide on the guide layer, as a caller opens one (ALERT: its OnData(id, callback))
 // Settings: HOST_PREFS (the PlayerPrefs file, default ~/.brickgame-prefs), GM_SWITCH_FILE (the switch JSON,
 // default stubs/GmSwitchServer/switches.json).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Assets.Scripts.GDK;
 using SDK.Scripts.App;
@@ -60,6 +61,12 @@ static class Program
             case "move": Engine.PointerEnter(Find(w[1])); break;
             case "up": Engine.PointerUp(Find(w[1])); break;
             case "type":
+                Slider slider = Find(w[1]).GetComponent<Slider>();
+                if (slider != null)
+                {
+                    slider.value = float.Parse(w[2]);
+                    break;
+                }
                 InputField field = Find(w[1]).GetComponent<InputField>();
                 field.text = w.Length > 2 ? w[2] : "";
                 field.onEndEdit.Invoke(field.text);
@@ -85,32 +92,29 @@ static class Program
     }
 
     /// <summary>
-    /// The first active object, in screen order, whose name or path ("Canvas/a/b", or its end "a/b") is key.
+    /// The first active object, in screen order, whose name or path ("Canvas/a/b", or its end "a/b") is key; "key#n"
+    /// is the n-th of them.
     /// </summary>
     static GameObject Find(string key)
     {
+        string[] k = key.Split('#');
+        List<GameObject> found = new List<GameObject>();
         foreach (GameObject go in Engine.Roots())
-        {
-            GameObject found = Find(go.transform, go.name, key);
-            if (found != null)
-                return found;
-        }
-        throw new Exception("no active object " + key);
+            Find(go.transform, go.name, k[0], found);
+        int n = k.Length > 1 ? int.Parse(k[1]) : 1;
+        if (found.Count < n)
+            throw new Exception("no active object " + key);
+        return found[n - 1];
     }
 
-    static GameObject Find(Transform t, string path, string key)
+    static void Find(Transform t, string path, string key, List<GameObject> found)
     {
         if (!t.gameObject.activeSelf)
-            return null;
+            return;
         if (t.name == key || path == key || path.EndsWith("/" + key))
-            return t.gameObject;
+            found.Add(t.gameObject);
         for (int i = 0; i < t.childCount; i++)
-        {
-            GameObject found = Find(t.GetChild(i), path + "/" + t.GetChild(i).name, key);
-            if (found != null)
-                return found;
-        }
-        return null;
+            Find(t.GetChild(i), path + "/" + t.GetChild(i).name, key, found);
     }
 
     static void Print(Transform t, string indent)
@@ -119,7 +123,7 @@ static class Program
             return;
         GameObject go = t.gameObject;
         string s = indent + go.name;
-        if (go.GetComponent<Button>() != null) s += go.GetComponent<Button>().interactable ? " <button>" : " <button off>";
+        if (go.GetComponent<Button>() != null) s += go.GetComponent<Button>().interactable && go.GetComponent<Button>().enabled ? " <button>" : " <button off>";
         if (go.GetComponent<Text>() != null) s += " \"" + go.GetComponent<Text>().text + "\"";
         if (go.GetComponent<Image>() != null && go.GetComponent<Image>().overrideSprite != null) s += " [" + go.GetComponent<Image>().overrideSprite.name + "]";
         if (go.GetComponent<Toggle>() != null) s += " on=" + go.GetComponent<Toggle>().isOn;

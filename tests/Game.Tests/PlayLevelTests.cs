@@ -275,8 +275,11 @@ public class PlayLevelTests
         Assert.Equal("3", Play.Text("StarBox"));
         Assert.EndsWith("|1,3", Assert.Single(Play.Reports("20005")));
 
+        // Started from the main menu, back goes there.
         Engine.Click(Find("BackBtn"));
-        Engine.Run(0.5f);
+        Engine.Run(2);
+        Engine.Click(Find("LevelsBtn"));
+        Engine.Step();
         LevelItem[] items = Find("Content").GetComponentsInChildren<LevelItem>();
         Assert.All(items[0].stars, s => Assert.Equal("star_full", s.sprite.name));
         Assert.False(items[1].lockicon.gameObject.activeSelf);

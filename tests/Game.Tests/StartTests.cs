@@ -50,11 +50,28 @@ public class StartTests
         Engine.Run(2);
         Assert.NotNull(GameObject.Find("Canvas").GetComponent<StartScene>());
 
+        GameData.tools = "[3,0,0,0,0]";
         Engine.Click(GameObject.Find("LevelsBtn"));
         Engine.Step();
         Engine.Click(GameObject.Find("Content").transform.GetChild(1).gameObject);
         Engine.Step();
         Assert.NotNull(GameObject.Find("Canvas").GetComponent<GameScene>());
         Assert.Equal(2, GameData.selectIndex);
+
+        // Won with three Quakes; the pass panel's back returns to the level select, and its back to the menu.
+        Engine.Click(GameObject.Find("btnNormal"));
+        Engine.Run(0.5f);
+        for (int i = 0; i < 3; i++)
+        {
+            Engine.Click(GameObject.Find("Quake"));
+            Engine.Step();
+        }
+        Engine.Run(1);
+        Engine.Click(GameObject.Find("panelLayer").GetComponentInChildren<GamePassPanel>().transform.Find("BackBtn").gameObject);
+        Engine.Run(0.5f);
+        Assert.NotNull(GameObject.Find("Canvas").GetComponent<LevelScene>());
+        Engine.Click(GameObject.Find("BackBtn"));
+        Engine.Run(2);
+        Assert.NotNull(GameObject.Find("Canvas").GetComponent<StartScene>());
     }
 }
