@@ -38,6 +38,7 @@ public class GamePassPanel : gdk_base_panel
         }
 
         text.text = "关卡: " + level;
+        transform.Find("NextBtn").gameObject.SetActive(level < ModuleManger.Module<LevelPanelModule>().GetAllLevelsNum());
         for (int i = 0; i < stars.Length; i++)
             stars[i].sprite = starssp[i < star ? 1 : 0];
     }

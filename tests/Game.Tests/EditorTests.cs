@@ -241,7 +241,7 @@ public class EditorTests : IDisposable
         Click("Palette/Brick2");
         Paint(Cell(20));
 
-        Start("99");
+        Start("151");
         Assert.Equal(grid, Editor().items);
         Assert.All(grid, c => Assert.Equal((0, 0, "empty"), (c.type, c.num, Sprite(c))));
         Assert.False(Cell(168).text.gameObject.activeSelf);

@@ -100,6 +100,21 @@ public class PlayLevelTests
     }
 
     [Fact]
+    public void TheLastLevelStartsWithSixtyBallsAndItsWinOffersNoNextLevel()
+    {
+        Play.StartLevel(150);
+        Assert.Equal(60, Play.Balls().Count);
+        int before = Nums().Sum();
+        for (int i = 0; i < 9 && Play.Panel<GamePassPanel>() == null; i++)
+        {
+            Play.ShootAt(Play.Bricks().OrderBy(b => b.transform.position.y).First().transform.position);
+            Assert.True(Nums().Sum() < before);
+        }
+        Assert.NotNull(Play.Panel<GamePassPanel>());
+        Assert.Null(Find("NextBtn"));
+    }
+
+    [Fact]
     public void TheVideoStartGivesThreeMoreBalls()
     {
         Play.StartLevel(1, "btnAd");
