@@ -5,8 +5,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// PanelID.GAMEPASS, opened on GAME_WIN. It saves the level's stars (the score module's star level), unlocks the next
-/// level on a first pass and reports the pass; its buttons go to the next level, replay this one or go back to the
-/// screen the level was opened from, each after the pass screen's interstitial.
+/// level on a first pass and reports the pass; its buttons go to the next level (none after the last), replay this
+/// one or go back to the screen the level was opened from, each after the pass screen's interstitial.
 /// </summary>
 public class GamePassPanel : gdk_base_panel
 {
