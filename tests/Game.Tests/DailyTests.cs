@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SDK.Scripts.App;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -9,16 +8,6 @@ using Xunit;
 
 public class DailyTests
 {
-    static PhonePlatform platform;
-
-    /// <summary>A new player's first start, with the platform stand-in handed in.</summary>
-    static void Boot()
-    {
-        platform = new PhonePlatform();
-        GameSDK.GamePlat.plat = platform;
-        World.Boot();
-    }
-
     /// <summary>The sign records of the given number of days before today, as GameManager.OnSignDay keeps them.</summary>
     static void SignedBefore(int days)
     {
@@ -55,7 +44,7 @@ public class DailyTests
     [Fact]
     public void SigningGrantsTheDaysRewardShowsItReportsItAndKeepsItAfterARestart()
     {
-        Boot();
+        World.Boot();
         DailyPanel panel = Open();
         Assert.Equal(new[] { false, false, false, false, false, false }, SignedRows(panel));
         Assert.Equal("x500", panel.sevenItemBox.Find("Count1").GetComponent<Text>().text);
@@ -65,7 +54,7 @@ public class DailyTests
         Assert.Equal("x100", Shown("RewardCoinAlert", "count0"));
         Assert.Equal(new[] { true, false, false, false, false, false }, SignedRows(panel));
         Assert.False(panel.signButton.interactable);
-        Assert.EndsWith("|1017|每日签到|日期及连续天数|0|0|null|1", Assert.Single(platform.events));
+        Assert.EndsWith("|1017|每日签到|日期及连续天数|0|0|null|1", Assert.Single(World.Platform.events));
 
         World.Restart();
         Assert.Equal(100, GameData.coin);
@@ -75,7 +64,7 @@ public class DailyTests
     [Fact]
     public void OnTheSeventhDayTheWholeBundleIsGrantedAndShown()
     {
-        Boot();
+        World.Boot();
         SignedBefore(6);
         DailyPanel panel = Open();
         Assert.Equal(7, panel.curSignDay);
@@ -86,13 +75,13 @@ public class DailyTests
         Assert.Equal(2, GDK.ModuleManger.Module<GameSceneModule>().getToolsNum(Array.IndexOf(GameSceneModule.rewardTypes, 5)).num);
         Assert.Equal(new[] { "x500", "x2", "x2" }, new[] { 0, 1, 2 }.Select(i => Shown("RewardsAlert", "count" + i)));
         Assert.True(panel.sevenItemBox.Find("Signed").gameObject.activeSelf);
-        Assert.EndsWith("|null|7", platform.events.Last());
+        Assert.EndsWith("|null|7", World.Platform.events.Last());
     }
 
     [Fact]
     public void ASecondSignInTheSameDayGrantsNothingAndTheReopenedPanelShowsTheDaySigned()
     {
-        Boot();
+        World.Boot();
         SignedBefore(2);
         DailyPanel panel = Open();
         Assert.Equal(3, panel.curSignDay);
@@ -113,7 +102,7 @@ public class DailyTests
     [Fact]
     public void AfterTheSeventhDayTheCycleStartsAgainAtDayOne()
     {
-        Boot();
+        World.Boot();
         SignedBefore(7);
         DailyPanel panel = Open();
         Assert.Equal(1, panel.curSignDay);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.GDK;
-using SDK.Scripts.App;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -10,13 +9,9 @@ using Xunit;
 /// <summary>Starting and playing a level as a player does, from the main menu.</summary>
 static class Play
 {
-    public static PhonePlatform Platform;
-
     /// <summary>Boots a new player with these coins and tools, unlocks up to the level, presses Play on the main menu and then the preview's button.</summary>
     public static void StartLevel(int level = 1, string previewButton = "btnNormal", int coins = 0, string tools = "")
     {
-        Platform = new PhonePlatform();
-        GameSDK.GamePlat.plat = Platform;
         World.Boot();
         GameData.index = level;
         GameData.coin = coins;
@@ -71,7 +66,7 @@ static class Play
     /// <summary>The platform's event reports of one custom event id (20001 pass, 20002 fail, 20005 first pass...).</summary>
     public static List<string> Reports(string id)
     {
-        return Platform.events.Where(e => e.Contains("|" + id + "|")).ToList();
+        return World.Platform.events.Where(e => e.Contains("|" + id + "|")).ToList();
     }
 }
 

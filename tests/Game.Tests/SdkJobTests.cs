@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using ASCBasemanote;
 using GDK;
-using SDK.Scripts.App;
 using SimpleJson;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -13,7 +12,6 @@ using Xunit;
 
 public class SdkJobTests
 {
-    static PhonePlatform platform;
     static GmSwitchServer gm;
 
     /// <summary>
@@ -22,8 +20,6 @@ public class SdkJobTests
     /// </summary>
     static void Boot(string json, bool serve = true)
     {
-        platform = new PhonePlatform();
-        GameSDK.GamePlat.plat = platform;
         string file = Path.Combine(Path.GetTempPath(), "switches-" + Guid.NewGuid().ToString("N") + ".json");
         if (json != null)
             File.WriteAllText(file, json);
@@ -57,14 +53,14 @@ public class SdkJobTests
     /// <summary>The requests the game sent the platform with this action id, as JSON.</summary>
     static List<JsonObject> Asked(int action)
     {
-        return platform.actions.Where(a => a.StartsWith(action + " "))
+        return World.Platform.actions.Where(a => a.StartsWith(action + " "))
             .Select(a => (JsonObject)SimpleJson.SimpleJson.DeserializeObject(a.Substring(a.IndexOf(' ') + 1))).ToList();
     }
 
     /// <summary>The reported events without the device, time and user fields: "id|values".</summary>
     static List<string> Reports()
     {
-        return platform.events.Select(e => string.Join("|", e.Split('|').Skip(4))).ToList();
+        return World.Platform.events.Select(e => string.Join("|", e.Split('|').Skip(4))).ToList();
     }
 
     static void Click(string name)
@@ -88,7 +84,7 @@ public class SdkJobTests
         Assert.True(GameManager.IsOpenAd());
 
         Click("StartBtn");
-        string[] first = platform.events[0].Split('|');
+        string[] first = World.Platform.events[0].Split('|');
         Assert.Equal("H5GC", first[0]);
         Assert.Equal("android", first[1]);
         Assert.True(long.Parse(first[2]) > 0);   // the login's "time"
@@ -197,7 +193,7 @@ public class SdkJobTests
         AdvansBoxMoudle ads = new AdvansBoxMoudle();
         foreach (int ret in new[] { 1, 2, 0 })
         {
-            platform.adResult = ret;
+            World.Platform.adResult = ret;
             string result = null;
             ads.PlayAD(Advans.SHOPPLAY, "4", () => result = "done", () => result = "failed");
             for (int i = 0; i < 10 && result == null; i++)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.GDK;
-using SDK.Scripts.App;
 using SimpleJson;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -12,13 +11,9 @@ using Xunit;
 
 public class ShopTests
 {
-    static PhonePlatform platform;
-
-    /// <summary>A new player's first start, with the platform stand-in handed in and every GM function switch open.</summary>
+    /// <summary>A new player's first start, with every GM function switch open.</summary>
     static void Boot()
     {
-        platform = new PhonePlatform();
-        GameSDK.GamePlat.plat = platform;
         SDKManager.FuncSwitchList = new JsonObject();
         World.Boot();
     }
@@ -143,7 +138,7 @@ public class ShopTests
     public void APaidCoinPackGrantsAndShowsItsCoinsAndTheNoAdsPacksTurnTheAdsOff()
     {
         Boot();
-        platform.answerPaid = true;
+        World.Platform.answerPaid = true;
         ShopPanel shop = Open("ShopBtn");
         Click(In(Pack(shop, 10000).transform, "btn"));
         Assert.Equal(10000, GameData.coin);
@@ -157,7 +152,7 @@ public class ShopTests
         Assert.False(In(shop.noAdItem, "btn").GetComponent<Button>().interactable);
 
         Boot();
-        platform.answerPaid = true;
+        World.Platform.answerPaid = true;
         shop = Open("ShopBtn");
         Click(In(shop.noAdItem, "btn"));
         Assert.True(GameData.closeAD);
@@ -170,7 +165,7 @@ public class ShopTests
     public void PaidPackagesGrantAndShowTheirRewardsAndTheNoviceAndWeeklyPacksAreThenBought()
     {
         Boot();
-        platform.answerPaid = true;
+        World.Platform.answerPaid = true;
         ShopPanel shop = Open("ShopBtn");
         Click(shop.packageToggle.gameObject);
         Assert.True(shop.novicePackage.gameObject.activeSelf);

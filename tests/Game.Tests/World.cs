@@ -18,6 +18,8 @@ static class World
 {
     public static readonly string Src = FindSrc();
     static string prefs;
+    /// <summary>The platform stand-in that the last Boot handed in, as a new process gets a new one.</summary>
+    public static PhonePlatform Platform;
 
     static string FindSrc()
     {
@@ -47,6 +49,7 @@ static class World
     /// <summary>A new player's first start: the boot scene runs until the start scene shows.</summary>
     public static void Boot()
     {
+        GameSDK.GamePlat.plat = Platform = new PhonePlatform();
         Fresh();
         SceneManager.LoadScene(0);
         Engine.Run(2);
