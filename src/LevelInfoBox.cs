@@ -26,8 +26,8 @@ public class LevelInfoBox: gdk_base_UI
     {
         gdk_game_manager.PlaySound(AudioID.click);
         // selectIndex must be set before sendCustomEvent, which reports it, and before the scene
-        // loads.
-        GameData.selectIndex = GameData.index;
+        // loads. Once every level is passed, index is one past the last, so the last one opens.
+        GameData.selectIndex = System.Math.Min(GameData.index, ModuleManger.Module<LevelPanelModule>().GetAllLevelsNum());
 
         ModuleManger.Module<LevelInfoBoxModule>().sendCustomEvent();
 

@@ -107,6 +107,16 @@ public class PlayLevelTests
         }
         Assert.NotNull(Play.Panel<GamePassPanel>());
         Assert.Null(Find("NextBtn"));
+
+        // Every level is passed (index 151): back at the menu, Play opens the last level again.
+        Engine.Click(Find("BackBtn"));
+        Engine.Run(2);
+        Engine.Click(Find("StartBtn"));
+        Engine.Run(0.5f);
+        Assert.Equal("关卡: 150", Play.Text("YuLanPanel/title"));
+        Engine.Click(Find("btnNormal"));
+        Engine.Run(0.5f);
+        Assert.Equal(60, Play.Balls().Count);
     }
 
     [Fact]
