@@ -70,7 +70,7 @@ public class BallBoxModule : gdk_base_Imodule
     }
     public int GetSendOut()
     {
-        return curBallNums + curAddBallNums;
+        return sendOutBalls;
     }
 
     //设置小球速度

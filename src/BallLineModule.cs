@@ -25,11 +25,15 @@ public class BallLineModule : gdk_base_Imodule
 		var det2 = dp10.x * v0.y - dp10.y * v0.x;
 		if (IsApproximately(det1, 0))
 		{
-			// Parallel with det2 zero means collinear, which returns true.
+			// Parallel with det2 zero means collinear: they meet where segment 1, projected on
+			// segment 0's direction, overlaps segment 0.
 			if (IsApproximately(det2, 0))
 			{
 				//检查两个方向象量是否一样
-				return true;
+				var d0 = dp10.x * v0.x + dp10.y * v0.y;
+				var d1 = d0 + v1.x * v0.x + v1.y * v0.y;
+				var len = v0.x * v0.x + v0.y * v0.y;
+				return (d0 >= 0 || d1 >= 0) && (d0 <= len || d1 <= len);
 			}
 
 			return false;

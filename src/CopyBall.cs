@@ -49,7 +49,6 @@ public class CopyBall : MonoBehaviour
         // WaitForSeconds uses scaled time, so this is shorter while the game runs at double speed.
         yield return new WaitForSeconds(1.1f);
         gdk_game_manager.DispachEvent<int>(EventID.GAME_LIT_ADD_BALL, 1);
-        EnemyPool.GetInstance().RecycleObj(this.gameObject);
         Destroy(this.gameObject);
     }
 }

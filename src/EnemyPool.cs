@@ -64,8 +64,8 @@ public class EnemyPool
     public GameObject GetObj(string objName,string pathName)
     {
         GameObject tnull = null;
-        // Only the first entry is checked. A destroyed entry is logged and left in the list, and a
-        // fresh instance is created instead.
+        // The first entry is taken. A destroyed entry is logged and dropped from the list, and
+        // the next one is tried.
         if (pool.ContainsKey(objName) && pool[objName].Count > 0)
         {
             tnull = pool[objName][0];
@@ -77,6 +77,8 @@ public class EnemyPool
             }else
             {
                 gdk_game_manager.log("-----------========== find nul",2);
+                pool[objName].RemoveAt(0);
+                return GetObj(objName, pathName);
             }
             
         }

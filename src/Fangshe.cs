@@ -2,7 +2,7 @@ using UnityEngine;
 using Assets.Scripts.GDK;
 
 /// <summary>
-/// Block that sends a solid ball upward on contact. It is recycled on the first shot start after it
+/// Block that sends a solid ball upward on contact. It is destroyed on the first shot start after it
 /// was touched.
 /// </summary>
 public class Fangshe : gdk_base_UI
@@ -36,11 +36,10 @@ public class Fangshe : gdk_base_UI
 
     public void OnShoot()
     {
-        // isRecive keeps a repeated shot event from recycling the block twice before Destroy takes
+        // isRecive keeps a repeated shot event from destroying the block twice before Destroy takes
         // effect.
         if(trigger.isTrigger && !isRecive){
             isRecive = true;
-            EnemyPool.GetInstance().RecycleObj(gameObject);
             Destroy(this.gameObject);
         }
     }

@@ -110,7 +110,7 @@ public class LineManager : MonoBehaviour
                     _formPos = new Vector2(-360 + 9, _y - _off);
                     _index = i;
                     _ischange = true;
-                    _direction = new Vector2( formPos.x + (360 - 9), formPos.y + _y - _off).normalized;
+                    _direction = new Vector2( formPos.x + (360 - 9), _y - _off - formPos.y).normalized;
                     bigBallGO.localPosition = _formPos;
                 }
                 
@@ -127,7 +127,7 @@ public class LineManager : MonoBehaviour
                     _formPos = new Vector2(360 - 9, _y -_off);
                     _index = i;
                     _ischange = true;
-                    _direction = new Vector2( formPos.x - (360- 9), formPos.y + _y - _off).normalized;
+                    _direction = new Vector2( formPos.x - (360- 9), _y - _off - formPos.y).normalized;
                     bigBallGO.localPosition = _formPos;
                 }
             }

@@ -96,7 +96,7 @@ public class SheXianH : gdk_base_UI
 
 
             //播放动画
-            if (lineItems.Count == 1)
+            if (lineItems.Count != 0)
             {
                 Animator ani = UnUsedToUsed();
                 ani.gameObject.SetActive(true);
@@ -188,8 +188,8 @@ public class SheXianH : gdk_base_UI
     public Animator AddAnimator()
     {
 
-        // With exactly one idle line it is handed out without being played or shown.
-        if (lineItems.Count == 1)
+        // An idle line is handed out without being played or shown.
+        if (lineItems.Count != 0)
         {
             Animator ani1 = UnUsedToUsed();
             return ani1;
@@ -197,10 +197,8 @@ public class SheXianH : gdk_base_UI
         else
         {
 
-            // A new line is added to the idle list now and again when its clip finishes, so it can
-            // appear twice.
+            // A new line joins the idle list when its clip finishes.
             Animator ani = AddOpenClose("zhixian_heng").GetComponent<Animator>();
-            lineItems.Add(ani);
             return ani;
         }
 

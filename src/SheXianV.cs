@@ -165,10 +165,8 @@ public class SheXianV : gdk_base_UI
         else
         {
 
-            // A fresh line is listed as idle at once and again when its clip ends, so duplicates
-            // are possible.
+            // A fresh line is listed as idle when its clip ends.
             Animator ani = AddOpenClose("zhixian_shu").GetComponent<Animator>();
-            lineItems.Add(ani);
             return ani;
         }
 

@@ -217,7 +217,6 @@ public class SheXianX : gdk_base_UI
         {
 
             Animator ani = AddOpenClose("zhixian_shu").GetComponent<Animator>();
-            lineItems.Add(ani);
             return ani;
         }
 
@@ -244,7 +243,6 @@ public class SheXianX : gdk_base_UI
         {
 
             Animator ani = AddHOpenClose("zhixian_heng").GetComponent<Animator>();
-            lineHItems.Add(ani);
             return ani;
         }
 

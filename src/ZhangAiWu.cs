@@ -4,7 +4,7 @@ using DG.Tweening.Plugins.Options;
 
 /// <summary>
 /// Block behaviour: every hit lowers the count in itemMake; at 0 it may explode, spawns a break
-/// effect, returns to the pool and awards score.
+/// effect, is destroyed and awards score.
 /// </summary>
 public class ZhangAiWu : Assets.Scripts.GDK.gdk_base_UI
 {
@@ -21,7 +21,7 @@ public class ZhangAiWu : Assets.Scripts.GDK.gdk_base_UI
         itemMakeObj = this.gameObject.GetComponent<itemMake>();
         myBomb = this.gameObject.GetComponent<Bomb>();
         curLock = this.gameObject.GetComponent<LockLock>();
-        // isRecive guards cleanItem so the effect and recycling happen once per life; OnReciev
+        // isRecive guards cleanItem so the effect, bomb and score happen once per life; OnReciev
         // re-arms it when the block is reused.
         isRecive = false;
     }
@@ -138,8 +138,9 @@ public class ZhangAiWu : Assets.Scripts.GDK.gdk_base_UI
             num = 0;
         }
         this.setNum(num);//设置障碍物的数值
-        // Reads back through itemMake, so the check uses the value setNum stored.
-        if (itemMakeObj.num < 1)
+        // Reads back through itemMake, so the check uses the value setNum stored. A block already
+        // cleared this frame neither explodes nor scores again.
+        if (itemMakeObj.num < 1 && !isRecive)
         {
             //爆炸
             checkBomb();
@@ -153,14 +154,10 @@ public class ZhangAiWu : Assets.Scripts.GDK.gdk_base_UI
         if (isRecive == false)
         {
             isRecive = true;
-            // The effect is placed before the block is recycled and destroyed, so it takes the
-            // block's last position.
+            // The effect is placed before the block is destroyed, so it takes the block's last
+            // position. A destroyed block is not put back in the pool.
             AddAnimator();
-            if(this.gameObject!=null)
-                EnemyPool.GetInstance().RecycleObj(this.gameObject);
         }
-        // Destroy runs even on repeat calls, after the object has already been returned to the
-        // pool.
         Destroy(this.gameObject);
     }
 

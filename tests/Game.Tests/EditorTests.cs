@@ -164,6 +164,22 @@ public class EditorTests : IDisposable
         Assert.True(Obj("Lines/H").activeSelf);
     }
 
+    /// <summary>Moves the saved level 1 to the level folder, then a new player starts it from the main menu with these tools.</summary>
+    void PlaySaved(string tools = "")
+    {
+        File.Copy(Path.Combine(assets, "StreamingAssets/out/Level_1_cfg.json"), Path.Combine(assets, "StreamingAssets/Level/Level_1_cfg.json"), true);
+        GameSDK.GamePlat.plat = new PhonePlatform();
+        Engine.Init(assets, Path.Combine(assets, "player.prefs"));
+        gdk_www.filepath = Application.streamingAssetsPath; // read once per process by the game: the copy is the installed game here
+        SceneManager.LoadScene(0);
+        Engine.Run(2);
+        GameData.tools = tools;
+        Engine.Click(GameObject.Find("StartBtn"));
+        Engine.Run(0.5f);
+        Engine.Click(GameObject.Find("btnNormal"));
+        Engine.Run(0.5f);
+    }
+
     [Fact]
     public void ALevelLoadedPaintedAndSavedPlaysInThePlaySceneOnceMovedToTheLevelFolder()
     {
@@ -202,16 +218,7 @@ public class EditorTests : IDisposable
         Assert.Equal((1, 5, 2, false), Saved(data, 175));
         Vector3[] painted = new[] { 175, 177, 178, 182, 187 }.Select(id => Cell(id).transform.position).ToArray();
 
-        File.Copy(saved, Path.Combine(assets, "StreamingAssets/Level/Level_1_cfg.json"), true);
-        GameSDK.GamePlat.plat = new PhonePlatform();
-        Engine.Init(assets, Path.Combine(assets, "player.prefs"));
-        gdk_www.filepath = Application.streamingAssetsPath; // read once per process by the game: the copy is the installed game here
-        SceneManager.LoadScene(0);
-        Engine.Run(2);
-        Engine.Click(GameObject.Find("StartBtn"));
-        Engine.Run(0.5f);
-        Engine.Click(GameObject.Find("btnNormal"));
-        Engine.Run(0.5f);
+        PlaySaved();
         Transform[] bricks = Enumerable.Range(0, GameObject.Find("EnemyBox").transform.childCount)
             .Select(i => GameObject.Find("EnemyBox").transform.GetChild(i)).Where(b => b.gameObject.activeSelf).ToArray();
         Assert.Equal(11, bricks.Length);
@@ -250,5 +257,30 @@ public class EditorTests : IDisposable
         Assert.Throws<FormatException>(() => Start("two"));
         Paint(Cell(30));
         Assert.Equal(0, Cell(30).type);
+    }
+
+    [Fact]
+    public void ABrickPaintedInTheTopRowsComesDownATurnAtATimeAndTheLevelWaitsForIt()
+    {
+        OpenEditor();
+        Start("1");
+        Type("Num", "1");
+        Click("Palette/Brick1");
+        Paint(Cell(2));
+        Click("Buttons/SaveBtn");
+        PlaySaved("[2,0,0,0,0]");
+        Transform box = GameObject.Find("EnemyBox").transform;
+        Transform top = Enumerable.Range(0, box.childCount).Select(i => box.GetChild(i)).Single(b => !b.gameObject.activeSelf);
+        Assert.Equal(new Vector3(-256, 1152, 0), top.localPosition);
+
+        Play.Shoot("Point2");
+        Assert.Equal(new Vector3(-256, 1152 - 64, 0), top.localPosition);
+        // Two Quakes break every brick shown; the hidden one is still to come, so the level goes on.
+        Engine.Click(GameObject.Find("Quake"));
+        Engine.Step();
+        Engine.Click(GameObject.Find("Quake"));
+        Engine.Run(1);
+        Assert.Equal(new[] { top }, Enumerable.Range(0, box.childCount).Select(i => box.GetChild(i)).Where(b => b.name.Contains("type_1")));
+        Assert.Null(Play.Panel<GamePassPanel>());
     }
 }

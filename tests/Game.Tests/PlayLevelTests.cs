@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Assets.Scripts.GDK;
 using UnityEngine;
 using UnityEngine.UI;
@@ -176,30 +177,51 @@ public class PlayLevelTests
     public void ABallTouchingThePlusOneAddsABallNextTurnAndTouchedPickupsGo()
     {
         Play.StartLevel(2);
+        int pooled = EnemyPool.GetInstance().GetObjCount("Prefabs/Type2/type_2_0");
         Play.ShootAt(new Vector2(-128, 64));
         Assert.Equal(51, Play.Balls().Count);
         Assert.Equal("x50+1", Play.Text("BallNumBox"));
         Assert.Null(Find("Prefabs/Type2/type_2_0"));
+        Assert.Equal(pooled, EnemyPool.GetInstance().GetObjCount("Prefabs/Type2/type_2_0"));
 
+        pooled = EnemyPool.GetInstance().GetObjCount("Prefabs/Type2/type_2_1");
         Play.ShootAt(new Vector2(128, 0));
         Assert.Null(Find("Prefabs/Type2/type_2_1"));
+        Assert.Equal(pooled, EnemyPool.GetInstance().GetObjCount("Prefabs/Type2/type_2_1"));
+    }
+
+    static Animator[] Lines(GameObject laser)
+    {
+        return Enumerable.Range(0, laser.transform.childCount).Select(i => laser.transform.GetChild(i).GetComponent<Animator>()).Where(a => a != null).ToArray();
     }
 
     [Fact]
-    public void ALaserShowsItsLineUntilTheClipHasPlayed()
+    public void ALaserShowsItsLineUntilTheClipHasPlayedAndReusesIdleLines()
     {
-        Play.StartLevel(3);
-        GameObject laser = Find("Prefabs/Type2/type_2_2");
-        Play.ShootAt(laser.transform.position, 0);
-        Animator line = null;
-        for (int i = 0; i < 300 && line == null; i++)
+        // Level 16 has a row laser, level 36 a column laser, each in the middle: the balls cross it going up and
+        // coming down.
+        foreach ((int level, string name) in new[] { (16, "Prefabs/Type2/type_2_3"), (36, "Prefabs/Type2/type_2_2") })
         {
-            Engine.Step();
-            line = laser.GetComponentsInChildren<Animator>().FirstOrDefault();
+            Play.StartLevel(level);
+            GameObject laser = Find(name);
+            Play.ShootAt(laser.transform.position, 0);
+            Animator line = null;
+            int playing = 0;
+            for (int i = 0; i < 600; i++)
+            {
+                Engine.Step();
+                line = line ?? laser.GetComponentsInChildren<Animator>().FirstOrDefault();
+                playing = System.Math.Max(playing, Lines(laser).Count(a => a.gameObject.activeSelf));
+            }
+            Assert.NotNull(line);
+            Assert.False(line.gameObject.activeSelf);
+
+            // A hit plays an idle line if there is one, so no more lines are made than ever play at once, and
+            // each finished line is listed as idle once.
+            Component owner = level == 16 ? laser.GetComponent<SheXianH>() : laser.GetComponent<SheXianV>();
+            List<Animator> idle = (List<Animator>)owner.GetType().GetField("lineItems", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            Assert.Equal(new[] { playing, playing, playing }, new[] { Lines(laser).Length, idle.Count, idle.Distinct().Count() });
         }
-        Assert.NotNull(line);
-        Engine.Run(10);
-        Assert.False(line.gameObject.activeSelf);
     }
 
     [Fact]
@@ -244,6 +266,18 @@ public class PlayLevelTests
         Engine.Click(Find("Quake"));
         Engine.Run(1);
         Assert.Empty(Play.Bricks());
+        Assert.NotNull(Play.Panel<GamePassPanel>());
+
+        // Two fingers on Quake in one frame: the bricks the first one breaks are not hit, bombed or scored again.
+        Play.StartLevel(tools: "[2,0,0,0,0]");
+        int scored = 0;
+        Callback onScore = () => scored++;
+        gdk_game_manager.AddEventListener(EventID.GAME_SCORE_ADD, onScore);
+        Engine.Click(Find("Quake"));
+        Engine.Click(Find("Quake"));
+        Engine.Run(1);
+        gdk_game_manager.RemoveEventListener(EventID.GAME_SCORE_ADD, onScore);
+        Assert.Equal(7, scored);
         Assert.NotNull(Play.Panel<GamePassPanel>());
     }
 
@@ -311,12 +345,17 @@ public class PlayLevelTests
     public void PassingALevelAgainIsReportedAsAPassAndNextPlaysTheLevelAfterIt()
     {
         Play.StartLevel(1, coins: 200);
+        int pooled = EnemyPool.GetInstance().GetObjCount("Prefabs/Type1/type_1_0");
         Engine.Click(Find("HCast"));
         Engine.Run(1);
+        // The broken bricks are destroyed, not pooled.
+        Assert.Equal(pooled, EnemyPool.GetInstance().GetObjCount("Prefabs/Type1/type_1_0"));
         Engine.Click(Find("ReplayBtn"));
         Engine.Run(0.5f);
         Engine.Click(Find("btnNormal"));
         Engine.Run(0.5f);
+        // The replay's new scene pools 80 balls and takes its 50 from them, past the pooled ones that went with the old scene.
+        Assert.Equal(30, EnemyPool.GetInstance().GetObjCount("ball 1"));
         Engine.Click(Find("HCast"));
         Engine.Run(1);
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Assets.Scripts.GDK;
 using UnityEngine;
 using UnityEngine.UI;
@@ -26,6 +27,24 @@ public class PlayTests
         Vector2 shot = Assert.Single(shots);
         Assert.True((shot - expected).magnitude < 0.01f);
         Assert.Contains(GameObject.Find("BallBox").GetComponentsInChildren<Rigidbody2D>(), b => (b.velocity.normalized - expected).magnitude < 0.01f);
+    }
+
+    [Fact]
+    public void AimDotsThatReachASideWallBounceUpAndAwayFromIt()
+    {
+        Play.StartLevel();
+        GameObject cell = GameObject.Find("Point5");
+        Vector2 muzzle = GDK.ModuleManger.Module<BallFindWayModule>().GetWordShootPos();
+        foreach (int side in new[] { -1, 1 })
+        {
+            // Toward a wall, 200 above the muzzle where it crosses x = +-360: the last dots shown come after the bounce.
+            Engine.PointerDown(cell);
+            Engine.MouseMove(new Vector3(side * 360 + Screen.width / 2, muzzle.y + 200 + Screen.height / 2, 0));
+            Engine.Step();
+            Transform[] shown = GameObject.Find("LineManager").GetComponent<LineManager>().balls.Where(b => b.gameObject.activeSelf).ToArray();
+            Vector3 step = shown[shown.Length - 1].localPosition - shown[shown.Length - 2].localPosition;
+            Assert.True(step.x * side < 0 && step.y > 0, side + ": " + step);
+        }
     }
 
     [Fact]

@@ -21,7 +21,7 @@ namespace Assets.Scripts.GDK
         /// </summary>
         int endL = 11;
         /// <summary>
-        /// Row capacity of the grid. Loops that go up to 21 assume no block is placed above row 20.
+        /// Row capacity of the grid. initData places blocks up to row 23.
         /// </summary>
         int maxLine = 25;
         LevelData _GameConfigData;
@@ -82,7 +82,7 @@ namespace Assets.Scripts.GDK
         }
         /// <summary>
         /// Returns blocks to the pool before the next level. Triggered or already-received blocks
-        /// are only dropped from the grid and are not pooled again.
+        /// are only dropped from the grid and are not pooled here.
         /// </summary>
         public void RemoveAllChild()
         {
@@ -235,7 +235,7 @@ namespace Assets.Scripts.GDK
         {
             // Rows below endL are shown and their lock states toggled, while rows at or above endL
             // are hidden again.
-            for (int i = 0; i < 21; i++)
+            for (int i = 0; i < maxLine; i++)
             {
                 if (i < endL)
                 {
@@ -330,7 +330,7 @@ namespace Assets.Scripts.GDK
             Vector3 targetpos = new Vector3();
             // Rows are scanned from bottom to top, so the lower cell is freed before the block
             // above checks it. This lets a whole column drop by one in a single pass.
-            for (int i = 0; i < 21; i++)
+            for (int i = 0; i < maxLine; i++)
             {
                 for (int j = 0; j < 11; j++)
                 {
@@ -445,7 +445,7 @@ namespace Assets.Scripts.GDK
         bool checkMore()
         {
             bool isEmpty = false;
-            for (int i = 0; i < 21; i++)
+            for (int i = 0; i < maxLine; i++)
             {
                 if (i >= endL)
                 {
