@@ -238,7 +238,7 @@ public class LibraryTests : IDisposable
     // ---- downloads and www ----
 
     [Fact]
-    public void DownLoadHandsEachUrlOnceToTheCallbackOnWorkerThreadsUpToTenACall()
+    public void DownLoadHandsEachUrlOnceToTheCallbackOnWorkerThreads()
     {
         int main = Environment.CurrentManagedThreadId;
         List<string> three = new List<string> { "u1", "u2", "u3" };
@@ -252,10 +252,9 @@ public class LibraryTests : IDisposable
         List<string> twelve = Enumerable.Range(10, 12).Select(i => "u" + i).ToList();
         ConcurrentQueue<string> many = new ConcurrentQueue<string>();
         gdk_threadDownLoadList.Instance.DownLoad(twelve, url => many.Enqueue(url));
-        Assert.True(Wait(() => many.Count == 10));
+        Assert.True(Wait(() => many.Count == 12));
         Thread.Sleep(100);
-        Assert.Equal(10, many.Distinct().Count());
-        Assert.Equal(10, many.Count);
+        Assert.Equal(twelve, many.OrderBy(u => u));
     }
 
     [Fact]
@@ -274,18 +273,18 @@ public class LibraryTests : IDisposable
         }
         finally { gdk_www.filepath = root; }
 
-        // A game folder of its own: loadTextAsset("notes.txt") loads Resources "notes.txt/notes".
-        Directory.CreateDirectory(Path.Combine(temp, "Resources", "notes.txt"));
-        File.WriteAllText(Path.Combine(temp, "Resources", "notes.txt", "notes.txt"), "note");
+        // A game folder of its own: loadTextAsset("notes.txt") loads Resources "notes".
+        Directory.CreateDirectory(Path.Combine(temp, "Resources"));
+        File.WriteAllText(Path.Combine(temp, "Resources", "notes.txt"), "note");
         Directory.CreateDirectory(Path.Combine(temp, "StreamingAssets"));
         File.WriteAllText(Path.Combine(temp, "StreamingAssets", "s.json"), "streamed");
         Engine.Init(temp, Path.Combine(temp, "prefs"));
         gdk_www www = new gdk_www();
         Assert.Equal("note", www.loadTextAsset("notes.txt"));
-        Assert.Null(www.loadTextAsset("notes"));
+        Assert.Null(www.loadTextAsset("none.txt"));
 
         gdk_www_component node = GameObject.Find("[wwwNode]").GetComponent<gdk_www_component>();
-        Assert.Equal("note", node.readResources("notes.txt/notes").text);
+        Assert.Equal("note", node.readResources("notes").text);
 
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Assets.Scripts.GDK;
 using SimpleJson;
@@ -109,9 +110,13 @@ public class ShopTests
         Assert.True(shop.packageToggle.isOn);
         Assert.False(shop.shopToggle.isOn);
         Close(shop);
-        shop = Open("ShopBtn");
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // a phone with a decimal comma reads the configs' dots
+        try { shop = Open("ShopBtn"); }
+        finally { CultureInfo.CurrentCulture = culture; }
         Assert.True(shop.shopNode.activeSelf);
         Assert.True(shop.shopToggle.isOn);
+        Assert.Equal("+30%", Text(Pack(shop, 5000).transform, "addIcon02/Text"));
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 namespace Assets.Scripts.GDK
@@ -34,9 +35,9 @@ namespace Assets.Scripts.GDK
             {
                 return 0;
             }
-            // Unlike the int and long versions, text that does not parse throws here. The current
-            // culture decides the decimal separator.
-            return float.Parse(str);
+            // Unlike the int and long versions, text that does not parse throws here. The decimal
+            // separator is a dot, as in the configs, whatever the device's culture.
+            return float.Parse(str, CultureInfo.InvariantCulture);
         }
 
         public static bool string2bool(string str)

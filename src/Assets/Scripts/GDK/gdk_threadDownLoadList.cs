@@ -45,10 +45,9 @@ namespace Assets.Scripts.GDK
                     {
                         return; // ends the thread: Thread.Abort throws on .NET
                     }
-                    else
+                    else while (!checkedAll(URLlist)) // each thread takes URLs until the list is empty
                     {
-                        // Each thread takes at most two URLs: one here and one more if any remain.
-                        // With 5 threads, at most 10 URLs are handed out per call.
+                        // Each pass takes one URL here and one more if any remain.
                         DownLoadFun(URLlist, itemStartCallBack, (end) =>
                         {
                             if (end)

@@ -41,7 +41,7 @@ namespace Assets.Scripts.GDK
         public gdk_www()
         {
             GameObject node =
-                GameObject.CreatePrimitive(PrimitiveType.Plane);
+                new GameObject();
             node.name = "[wwwNode]";
             UnityEngine.Object.DontDestroyOnLoad(node);
             wwwComponent =
@@ -69,7 +69,7 @@ namespace Assets.Scripts.GDK
             {
                 folderPath = path;
             }
-            TextAsset s = Resources.Load(Path.Combine(path, folderPath)) as TextAsset;
+            TextAsset s = Resources.Load(folderPath) as TextAsset;
             if (s)
             {
                 return s.text;
@@ -121,7 +121,7 @@ namespace Assets.Scripts.GDK
         public TextAsset readResources(string fileName)
         {
             var result = Resources.Load(fileName) as TextAsset;
-            Debug.Log("Resource:" + result.text);
+            if (result) Debug.Log("Resource:" + result.text);
             return result;
         }
 
