@@ -35,8 +35,8 @@ public class SDKManager
     public static int videoSwitch = 0;
 
     /// <summary>
-    /// The callback runs only after login succeeds and the GM request returns a parseable object.
-    /// If either never happens, it never fires.
+    /// The callback runs once login answers and the GM request has answered (a failed request gives
+    /// the default switches). If login never answers, it never fires.
     /// </summary>
     public static void Init(Action callback = null)
     {
@@ -71,8 +71,7 @@ public class SDKManager
         GetGMData(delegate (JsonObject GMData)
         {
             GetGMDataCallBack(GMData);
-            // callback has no null check here, so Init(null) throws once the GM data arrives.
-            callback.Invoke();
+            callback?.Invoke();
 
         });
     }
@@ -246,8 +245,9 @@ public class SDKManager
     //请求GM动态配置
     public static void ReqGMWebData(string url, Action<JsonObject> callback)
     {
-        // On HTTP failure or a body that is not a JSON object, the callback is never called.
-        // Arguments after the delegate are method "GET", a flag and a 10 timeout.
+        // On HTTP failure the callback gets an empty object (the default switches); on a body that is
+        // not a JSON object it is never called. Arguments after the delegate are method "GET", a flag
+        // and a 10 timeout.
         HttpClient.Request(url, String.Empty, delegate (HttpClient.WebData data)
         {
             if (data.isSuccess)
@@ -257,6 +257,10 @@ public class SDKManager
                 {
                     callback(obj);
                 }
+            }
+            else
+            {
+                callback(new JsonObject());
             }
 
         }, "GET", true, 10);
@@ -380,7 +384,7 @@ public class SDKManager
             {
                 start = int.Parse(itemArray[0]),
                 end = int.Parse(itemArray[1]),
-                odds = float.Parse(itemArray[2])
+                odds = float.Parse(itemArray[2], System.Globalization.CultureInfo.InvariantCulture)
             };
             newObj.Add(AdSwitch);
         }

@@ -34,7 +34,7 @@ static class Program
         client.Close();
         server.Stop();
 
-        // Only files inside folders are unzipped, and the target folder is given with a trailing separator.
+        // The target folder is given with a trailing separator.
         string dir = Path.Combine(Path.GetTempPath(), "library-example-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(dir, "in", "docs"));
         File.WriteAllText(Path.Combine(dir, "in", "docs", "note.txt"), "unzipped text");

@@ -137,7 +137,7 @@ public class LibraryTests : IDisposable
     }
 
     [Fact]
-    public void ALogoutCloseOrAReplyTheClientCannotDecodeTellsNetDisEventButAPlainCloseDoesNot()
+    public void ALogoutCloseAReplyTheClientCannotDecodeOrTheServerClosingTellsNetDisEventButAPlainCloseDoesNot()
     {
         using Session s = new Session();
         s.client.Connect();
@@ -157,12 +157,18 @@ public class LibraryTests : IDisposable
         Assert.True(Wait(() => s.disconnects == 2));
         Assert.False(s.client.IsConnected);
         Assert.Empty(s.received);
+
+        s.client.Connect();
+        Assert.True(Wait(() => s.client.IsConnected));
+        s.server.Stop();
+        Assert.True(Wait(() => s.disconnects == 3));
+        Assert.False(s.client.IsConnected);
     }
 
     // ---- files and zip ----
 
     [Fact]
-    public void UnZipFileUnpacksTheFilesInsideFoldersAndNothingOutsideItsTarget()
+    public void UnZipFileUnpacksEveryFileOrOneFolderAndNothingOutsideItsTarget()
     {
         string zip = Path.Combine(temp, "pack.zip");
         using (ZipArchive archive = ZipFile.Open(zip, ZipArchiveMode.Create))
@@ -172,7 +178,7 @@ public class LibraryTests : IDisposable
         string all = Path.Combine(temp, "all") + Path.DirectorySeparatorChar;
         FileUtil.UnZipFile(zip, all);
         Assert.Equal("docs/a.txt", File.ReadAllText(Path.Combine(all, "docs", "a.txt")));
-        Assert.Equal(new[] { "a.txt", "b.txt", "c.png" },
+        Assert.Equal(new[] { "a.txt", "b.txt", "c.png", "top.txt" },
             Directory.GetFiles(all, "*", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n));
         Assert.False(File.Exists(Path.Combine(temp, "escape.txt")));
 
@@ -185,15 +191,15 @@ public class LibraryTests : IDisposable
     public void WriteAndReadHelpersCreateReplaceAppendAndDropTheBom()
     {
         string f = Path.Combine(temp, "a.txt");
-        FileUtil.WriteToFile(f, "text");
-        Assert.False(File.Exists(f));
         Assert.False(FileUtil.WriteToFileAppend(f, "x"));
+        FileUtil.WriteToFile(f, "ab");
+        Assert.Equal("ab", FileUtil.ReadFile(f));
 
         FileUtil.WriteToFile(f, new byte[] { 0xEF, 0xBB, 0xBF, (byte)'a', (byte)'b', (byte)'c' });
         Assert.Equal("abc", FileUtil.ReadFile(f));
         FileUtil.WriteToFile(f, "longer text");
         Assert.True(FileUtil.WriteToFileAppend(f, "!"));
-        Assert.Equal("longer text!", FileUtil.ReadFile(f, false));
+        Assert.Equal(("longer text!", "longer text!"), (FileUtil.ReadFile(f), FileUtil.ReadFile(f, false)));
         Assert.Equal(Encoding.UTF8.GetBytes("longer text!"), FileUtil.FileStreamReadFile(f));
         Assert.StartsWith("ReadFile Exception", Assert.Throws<Exception>(() => FileUtil.ReadFile(f + ".none")).Message);
     }
@@ -322,10 +328,8 @@ public class LibraryTests : IDisposable
         Assert.True(handled);
         Common.SafeCall(() => throw new InvalidOperationException());
 
-        string name = Common.GetFunctionName("tag");
-        Assert.StartsWith("堆栈:", name);
-        Assert.Contains(nameof(ChildThreadCallsRunOnTheMainThreadFiveAFrameAndSafeCallKeepsErrorsIn), name);
-        Assert.EndsWith("------>>tag", name);
+        Assert.Equal("LibraryTests." + nameof(ChildThreadCallsRunOnTheMainThreadFiveAFrameAndSafeCallKeepsErrorsIn) + "------>>tag",
+            Common.GetFunctionName("tag"));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using ASCBasemanote;
@@ -92,12 +93,13 @@ public class SdkJobTests
     }
 
     [Fact]
-    public void AMissingOrFailingSwitchServerLeavesTheDefaultsAndTheAdsOff()
+    public void AMissingOrFailingSwitchServerGivesTheDefaultsAndTheAdsOff()
     {
         foreach (bool serve in new[] { true, false })
         {
             Boot(null, serve);
-            Assert.Empty(SDKManager.AdSwitchList);
+            AdSwitchModel ad = Assert.Single(SDKManager.AdSwitchList);
+            Assert.Equal((1, 9999, 0.5f), (ad.start, ad.end, ad.odds));
             Assert.False(GameManager.IsOpenAd());
             Assert.Equal(3, GameManager.getStartLevel());
             Assert.True(GameManager.getFuncOpen("yulanad"));
@@ -108,12 +110,32 @@ public class SdkJobTests
             Assert.Empty(Asked(135));
         }
 
-        Boot("{}");
-        AdSwitchModel ad = Assert.Single(SDKManager.AdSwitchList);
-        Assert.Equal(1, ad.start);
-        Assert.Equal(9999, ad.end);
-        Assert.Equal(0.5f, ad.odds);
+        // A device whose locale writes a decimal comma reads the default odds as they are written.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { Boot("{}"); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        AdSwitchModel odds = Assert.Single(SDKManager.AdSwitchList);
+        Assert.Equal((1, 9999, 0.5f), (odds.start, odds.end, odds.odds));
         Assert.False(GameManager.IsOpenAd());
+
+        // Init without a callback while the switch server is down: the defaults come in again, with no error.
+        SDKManager.AdSwitchList = new List<AdSwitchModel>();
+        StringWriter output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            SDKManager.Init();
+            for (int i = 0; i < 100 && SDKManager.AdSwitchList.Count == 0; i++)
+            {
+                Engine.Step();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+        finally { Console.SetOut(console); }
+        Assert.Single(SDKManager.AdSwitchList);
+        Assert.DoesNotContain("[exception]", output.ToString());
     }
 
     [Fact]

@@ -25,11 +25,9 @@ namespace SDK.Scripts.Network
             byte[] value = new byte[length];
             if (typeof(T) == typeof(short) || typeof(T) == typeof(int))
             {
-                value = BitConverter.GetBytes(
-                    IPAddress.HostToNetworkOrder(typeof(T) == typeof(short)
-                        ? Convert.ToInt16(con)
-                        : Convert.ToInt32(con))
-                );
+                value = typeof(T) == typeof(short)
+                    ? BitConverter.GetBytes(IPAddress.HostToNetworkOrder(Convert.ToInt16(con)))
+                    : BitConverter.GetBytes(IPAddress.HostToNetworkOrder(Convert.ToInt32(con)));
             }
             else if (typeof(T) == typeof(byte))
             {
@@ -148,7 +146,7 @@ namespace SDK.Scripts.Network
                         // short mReserve;
                         if (SpliteHeadMsg<short>(mReserve, bytes, ref startIndex, out outMsg))
                         {
-                            mReserve = BitConverter.ToInt16(outMsg, 0);
+                            mReserve = IPAddress.NetworkToHostOrder(BitConverter.ToInt16(outMsg, 0));
                             //================================
                             // int mCmd;
                             if (SpliteHeadMsg<int>(mCmd, bytes, ref startIndex, out outMsg))

@@ -279,7 +279,7 @@ namespace SDK.Scripts.Network
                 _receiveCallback = ReceiveCallback;
             }
               
-            _socket.BeginReceive(state.buffer, state.recvSize, state.recvBuffer - state.recvSize, SocketFlags.None, _receiveCallback, state);
+            state.socket.BeginReceive(state.buffer, state.recvSize, state.recvBuffer - state.recvSize, SocketFlags.None, _receiveCallback, state);
             
         }
 
@@ -334,7 +334,7 @@ namespace SDK.Scripts.Network
                     if (recvLenth == 0)
                     {
                         Debuger.Log("接收数据正常退出");
-                        return;
+                        Close();
                     }
                     else if (recvLenth < 0)
                     {

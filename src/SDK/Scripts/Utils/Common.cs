@@ -34,10 +34,10 @@ namespace SDK.Scripts.Utils
                 () =>
                 {
                     StackTrace st = new StackTrace();
-                    // Frame 0 is this lambda and frame 1 is whatever invoked it. When that caller
-                    // is Common.SafeCall, the whole stack is written instead of a single method
-                    // name.
-                    StackFrame sf = st.GetFrame(1);
+                    // Frame 0 is this lambda, 1 SafeCall, 2 GetFunctionName and 3 its caller. When
+                    // that caller is Common.SafeCall, the whole stack is written instead of a single
+                    // method name.
+                    StackFrame sf = st.GetFrame(3);
                     MethodBase methodInfo = sf.GetMethod();
                     string str = methodInfo.ReflectedType.Name;
                     if (str.Equals("Common") && methodInfo.Name.Equals("SafeCall"))

@@ -150,7 +150,7 @@ namespace SDK.Scripts.Utils
                     else
                     {
                         //因为是remove bom字节方法   默认remove有BOM头的3字节    
-                        contentStr = Encoding.UTF8.GetString(bytes, 3, bytes.Length - 3);
+                        contentStr = GetUTF8String(bytes);
                     }
                     fs.Dispose();
                     return contentStr;
@@ -167,7 +167,7 @@ namespace SDK.Scripts.Utils
         //读取文件，返回byte[]
         public static byte[] FileStreamReadFile(string path)
         {
-            FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
+            using FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
             byte[] bytes = new byte[fs.Length];
             fs.Read(bytes, 0, bytes.Length);
             fs.Close();
@@ -188,7 +188,7 @@ namespace SDK.Scripts.Utils
             try
             {
                 byte[] bytes = System.Text.Encoding.UTF8.GetBytes(content);
-                FileStream fs = new FileStream(path, FileMode.Append, FileAccess.Write);
+                using FileStream fs = new FileStream(path, FileMode.Append, FileAccess.Write);
                 fs.Write(bytes, 0, bytes.Length);
                 fs.Close();
                 fs.Dispose();
@@ -206,10 +206,6 @@ namespace SDK.Scripts.Utils
         /// </summary>
         public static void WriteToFile(string path, string content)
         {
-            // A missing file returns silently, so this overload never reaches the create branch of
-            // WriteToFile(string, byte[]).
-            if (!File.Exists(path)) return;
-
             try
             {
                 byte[] bytes = System.Text.Encoding.UTF8.GetBytes(content);
@@ -226,14 +222,13 @@ namespace SDK.Scripts.Utils
         /// </summary>
         public static void WriteToFile(string path, byte[] bytes)
         {
-            // A missing file is created, and an IOException here is rethrown. The existing-file
-            // branch only logs.
+            // A missing file is created, an existing one is overwritten; an IOException is rethrown.
             if (!File.Exists(path))
             {
                 try
                 {
                     //创建文件后，自动打开文件流
-                    FileStream fsTmp = new FileStream(path, FileMode.Create);
+                    using FileStream fsTmp = new FileStream(path, FileMode.Create);
                     //将内存数据写入文件
                     fsTmp.Write(bytes, 0, bytes.Length);
                     fsTmp.Dispose();
@@ -248,14 +243,14 @@ namespace SDK.Scripts.Utils
                 try
                 {
                     // Truncate empties the existing file before the new bytes are written.
-                    FileStream fs = new FileStream(path, FileMode.Truncate, FileAccess.Write);
+                    using FileStream fs = new FileStream(path, FileMode.Truncate, FileAccess.Write);
                     fs.Write(bytes, 0, bytes.Length);
                     fs.Close();
                     fs.Dispose();
                 }
                 catch (IOException e)
                 {
-                    Debuger.LogError($"append file faild = {e.Message}");
+                    throw new Exception("writeToFile Exception " + e.Message.ToString());
                 }
             }
 
@@ -356,19 +351,18 @@ namespace SDK.Scripts.Utils
 
                     if (directoryName.Length > 0)
                     {
-                        // Substring match on the entry's folder: dir "ui" also matches
-                        // "build/gui". GetDirectoryName returns the platform separator, so dir
-                        // should use it too.
-                        if (!dir.Equals(string.Empty) && !directoryName.Contains(dir)) continue;
+                        // dir and its subfolders only: dir "ui" does not match "build/gui".
+                        // GetDirectoryName returns the platform separator, so dir should use it too.
+                        if (!dir.Equals(string.Empty) && directoryName != dir && !directoryName.StartsWith(dir + Path.DirectorySeparatorChar)) continue;
                         // unZipDir is concatenated as-is and must end with a separator.
                         if (!Directory.Exists(unZipDir + directoryName))
                             Directory.CreateDirectory(unZipDir + directoryName);
                     }
                     else
                     {
-                        // Entries at the archive root are always skipped; only files inside
-                        // folders are extracted.
-                        continue;
+                        // Entries at the archive root are extracted only when no folder is named.
+                        if (!dir.Equals(string.Empty)) continue;
+                        Directory.CreateDirectory(unZipDir);
                     }
 
                     if (fileName != String.Empty)
