@@ -79,7 +79,7 @@ public class AdsManager : MonoBehaviour
             CountDown = 0;  //直接归零
             IsTiming = false;
         }
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyUp(KeyCode.Escape))
         {
 
             // CountDown 0 means no first press is pending. The first press stores the time, and a

@@ -54,10 +54,11 @@ public class AdvansBoxMoudle : gdk_base_Imodule
 
 
             DateTime time = DateTime.Now; //保存一个时间出来
-            // Compares seconds since midnight only. lastXPplaytime starts at time of day 0. For
-            // example, with a limit of 10, a last play at 3600 s skips a call at 3605 s and allows
-            // one at 3611 s. The time is recorded before the ad actually plays.
-            if (time.TimeOfDay.TotalSeconds - lastXPplaytime.TimeOfDay.TotalSeconds <= GameManager.getJiangeTime())
+            // Compares the seconds since the last play, across midnight too; lastXPplaytime starts at
+            // DateTime's minimum, so the first call plays. For example, with a limit of 10, a last
+            // play at 23:59:58 skips a call at 00:00:05 and allows one at 00:00:09. The time is
+            // recorded before the ad actually plays.
+            if ((time - lastXPplaytime).TotalSeconds <= GameManager.getJiangeTime())
             {
                 gdk_game_manager.log("10s内不播插屏");
                 cbBack?.Invoke(); return;

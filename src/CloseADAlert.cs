@@ -31,7 +31,7 @@ public class CloseADAlert : gdk_base_alert_layer
         gdk_game_manager.showAlert(PanelID.SHOP, delegate (GameObject node) {
             node.GetComponent<ShopPanel>().OnData(() =>
             {
-                callback();
+                callback?.Invoke();
             });
         });
     }

@@ -28,6 +28,7 @@ public class GuideAlert: gdk_base_layer
          btn.gameObject.SetActive(true);
          setInfoImg(id);
 
+         btn.gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
          btn.gameObject.GetComponent<Button>().onClick.AddListener(delegate
          {
              callback();

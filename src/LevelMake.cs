@@ -184,7 +184,7 @@ public class LevelMake : MonoBehaviour
         {
             return;
         }
-        StreamReader sr = new StreamReader(filePath);
+        using StreamReader sr = new StreamReader(filePath);
         if (sr != null)
         {
             string read = sr.ReadToEnd();

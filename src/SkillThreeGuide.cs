@@ -60,7 +60,7 @@ public class SkillThreeGuide : BaseGuideLayer
 	private void showSelectCanvas(char[] selectArr)
 	{
 		gdk_utils.removeAllChildren(this.ListBox);
-		double num = 360 / selectArr.Length;
+		double num = 360.0 / selectArr.Length;
 		int num2 = 0;
 		for (int i = 0; i < selectArr.Length; i++)
 		{

@@ -15,8 +15,8 @@ public class SpeedTest : gdk_base_panel
 
 	public void OnCloseClick()
 	{
-		int ballSpeed = int.Parse(this.ballspeed.text);
-		int ballBackSpeed = int.Parse(this.backspeed.text);
+		int ballSpeed = int.TryParse(this.ballspeed.text, out int speed) ? speed : ModuleManger.Module<BallBoxModule>().getBallSpeed();
+		int ballBackSpeed = int.TryParse(this.backspeed.text, out int backSpeed) ? backSpeed : ModuleManger.Module<BallBoxModule>().getBallBackSpeed();
 		ModuleManger.Module<BallBoxModule>().setBallSpeed(ballSpeed);
 		ModuleManger.Module<BallBoxModule>().setBallBackSpeed(ballBackSpeed);
 		this.close();

@@ -42,6 +42,7 @@ public class YuLanPanel : Assets.Scripts.GDK.gdk_base_panel
     private void initData()
     {
         selectIndex = GameData.selectIndex;
+        iHaveBallNum = 50;
         // Levels from 100 up start with 60 balls instead of 50.
         if (selectIndex >= 100)
         {
@@ -110,8 +111,8 @@ public class YuLanPanel : Assets.Scripts.GDK.gdk_base_panel
 
     public void onShowEvent()
     {
-        // Rebuilds the preview on every show; RecykeEnemys must have run first or pooled cells
-        // pile up.
+        // Rebuilds the preview on every show, once the last preview's cells are back in the pool.
+        this.RecykeEnemys();
         initData();
         this.gameObject.SetActive(true);
     }

@@ -71,7 +71,8 @@ static class Program
                 field.text = w.Length > 2 ? w[2] : "";
                 field.onEndEdit.Invoke(field.text);
                 break;
-            case "key": Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
+            // A press: the key goes down in this frame and comes up in the next.
+            case "key": Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); Engine.Step(); break;
             case "scene": SceneManager.LoadScene(w[1]); break;
             case "guide":
                 GameObject guide = gdk_load.loadPrefab((string)typeof(GuideID).GetField(w[1]).GetValue(null));

@@ -8,7 +8,7 @@
 //       Time.deltaTime = dt * Time.timeScale.
 //   Engine.Run(float seconds)  Step() for that many seconds of 1/60 frames.
 //   Engine.MouseMove(Vector3 screenPos), MouseDown(), MouseUp()  the left button; GetMouseButtonDown/Up are true during the next frame only.
-//   Engine.PressKey(KeyCode key)  GetKeyDown and GetKeyUp are true during the next frame only.
+//   Engine.PressKey(KeyCode key)  a press: GetKeyDown is true during the next frame only, GetKeyUp during the frame after it.
 //   Engine.PointerDown/PointerEnter/PointerUp(GameObject go)  move Input.mousePosition over the object (its world position + 360,640)
 //       and call IPointerXHandler on that object's components.
 //   Engine.Click(GameObject go)  invokes the object's Button.onClick when active, enabled and interactable; on a Toggle (no Button) it
@@ -52,7 +52,7 @@ namespace UnityStandIn
             roots.Clear(); assets.Clear(); destroyQueue.Clear(); coroutines.Clear();
             pendingScene = null; activeScene = default(Scene);
             Time.time = Time.deltaTime = fixedTime = 0; Time.timeScale = 1;
-            Input.mouseHeld = Input.mouseDown = Input.mouseUp = false; Input.keys.Clear(); Input.mousePosition = Vector3.zero;
+            Input.mouseHeld = Input.mouseDown = Input.mouseUp = false; Input.keys.Clear(); Input.keysUp.Clear(); Input.mousePosition = Vector3.zero;
             Engine.assetsPath = assetsPath;
             Application.dataPath = assetsPath;
             Application.streamingAssetsPath = Path.Combine(assetsPath, "StreamingAssets");
@@ -88,6 +88,7 @@ namespace UnityStandIn
                 DestroyNow(obj);
             }
             Input.mouseDown = Input.mouseUp = false;
+            Input.keysUp.Clear(); Input.keysUp.UnionWith(Input.keys);
             Input.keys.Clear();
         }
 

@@ -43,6 +43,7 @@ namespace UnityEngine
             }
         }
         static float NonZero(float f) { return f == 0 ? 1 : f; }
+        public Vector3 InverseTransformPoint(Vector3 p) { Vector3 s = lossyScale, d = p - position; return new Vector3(d.x / NonZero(s.x), d.y / NonZero(s.y), d.z / NonZero(s.z)); }
         public Quaternion rotation { get { return parentT == null ? localRotation : parentT.rotation * localRotation; } }
         public Vector3 right { get { return rotation * new Vector3(1, 0, 0); } }
         public Vector3 up { get { return rotation * new Vector3(0, 1, 0); } }

@@ -49,7 +49,7 @@ public class GuideTests
             Assert.Equal("1", Alert(guide));
             Assert.Equal(2, guide.transform.Find("View/LineBgBox").childCount);
             Engine.Run(1);
-            Assert.InRange(Child(guide, "View/PathHand").transform.localPosition.x, -10, 10);
+            Assert.InRange(Child(guide, "View/ListBox/PathHand").transform.localPosition.x, -10, 10);
 
             Trace(guide, "LetterC", "LetterA", "LetterT");
             Assert.Equal(new[] { "CATFalse" }, answers);
@@ -75,13 +75,15 @@ public class GuideTests
         // A press away from the first letter starts nothing.
         Engine.PointerDown(a);
         Engine.Step();
-        Assert.False(Child(guide, "View/MoveLine").activeSelf);
+        Assert.False(Child(guide, "View/ListBox/MoveLine").activeSelf);
 
-        // Held on C, the live line runs from C to the pointer, here over A (the pointer is lifted by half the box plus 80).
+        // Held on C, the live line runs from C to the pointer, here over A (the pointer is lifted by half the box plus 80),
+        // also on a canvas scaled to half.
+        GameObject.Find("Canvas").transform.localScale = new Vector3(0.5f, 0.5f, 1);
         Engine.PointerDown(c);
         Engine.MouseMove(a.transform.position + new Vector3(Screen.width / 2, Screen.height / 2, 0));
         Engine.Step();
-        RectTransform line = Child(guide, "View/MoveLine").GetComponent<RectTransform>();
+        RectTransform line = Child(guide, "View/ListBox/MoveLine").GetComponent<RectTransform>();
         Assert.True(line.gameObject.activeSelf);
         Assert.Equal(240, line.sizeDelta.x);
         Assert.Equal(new Vector3(-90, 20, 0), line.localPosition);
@@ -134,6 +136,17 @@ public class GuideTests
         {
             gdk_game_manager.RemoveEventListener(EventID.RANDOM_HIDE_SELECT_LIST, heard);
         }
+    }
+
+    [Fact]
+    public void TheBareAlertGivenASecondCallbackRunsOnlyThatOneOnItsButton()
+    {
+        GameObject alert = Open(GuideID.ALERT);
+        List<string> calls = new List<string>();
+        alert.GetComponent<GuideAlert>().OnData(9, () => calls.Add("first"));
+        alert.GetComponent<GuideAlert>().OnData(9, () => calls.Add("second"));
+        Engine.Click(Child(alert, "OkBtn"));
+        Assert.Equal(new[] { "second" }, calls);
     }
 
     [Fact]

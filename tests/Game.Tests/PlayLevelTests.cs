@@ -86,6 +86,16 @@ public class PlayLevelTests
         Assert.Equal("关卡: 1", Play.Text("YuLanPanel/title"));
         Assert.Equal(7, Find("YuLanPanel").transform.Find("content").childCount);
 
+        // Hidden and shown again for level 150, then for level 1: only level 1's cells, and 50 balls below.
+        YuLanPanel panel = Find("YuLanPanel").GetComponent<YuLanPanel>();
+        foreach (int level in new[] { 150, 1 })
+        {
+            panel.onHideEvent();
+            GameData.selectIndex = level;
+            panel.onShowEvent();
+        }
+        Assert.Equal(7, panel.content.childCount);
+
         Engine.Click(Find("btnNormal"));
         Engine.Run(0.5f);
         Assert.Null(Find("YuLanPanel"));

@@ -278,7 +278,7 @@ public class SdkJobTests
             Engine.Run(1);
             Assert.DoesNotContain("[app] Quit", output.ToString());
             Engine.PressKey(KeyCode.Escape);
-            Engine.Step();
+            Engine.Run(0.1f);
         }
         finally
         {
@@ -301,7 +301,7 @@ public class SdkJobTests
             for (int i = 0; i < 2; i++)
             {
                 Engine.PressKey(KeyCode.Escape);
-                Engine.Step();
+                Engine.Run(0.1f);
             }
         }
         finally

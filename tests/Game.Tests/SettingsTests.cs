@@ -126,16 +126,16 @@ public class SettingsTests
     }
 
     [Fact]
-    public void ASpeedThatIsNoNumberChangesNothingAndTheViewStays()
+    public void ASpeedThatIsNoNumberChangesNothingAndTheViewCloses()
     {
         BallBoxModule speeds = GDK.ModuleManger.Module<BallBoxModule>();
         int ball = speeds.getBallSpeed();
         World.Boot();
         Click("Button");
         GameObject.Find("ballspeed").GetComponent<InputField>().text = "fast";
-        Assert.Throws<FormatException>(() => Engine.Click(GameObject.Find("OkBtn")));
+        Engine.Click(GameObject.Find("OkBtn"));
         Engine.Step();
         Assert.Equal(ball, speeds.getBallSpeed());
-        Assert.NotNull(GameObject.Find("GameDebugLayer(Clone)"));
+        Assert.Null(GameObject.Find("GameDebugLayer(Clone)"));
     }
 }

@@ -302,5 +302,12 @@ public class ShopTests
         Click(alerts.Find("CloseADAlert(Clone)/CloseBtn").gameObject);
         Assert.Equal(0, alerts.childCount);
         Assert.Equal(2, closed);
+
+        // Given no callback, its shop still closes.
+        gdk_game_manager.showAlert(AlertID.CLOSE_AD_ALERT, node => { });
+        Engine.Step();
+        Click(alerts.Find("CloseADAlert(Clone)/ShopBtn").gameObject);
+        Close(alerts.GetChild(alerts.childCount - 1).GetComponent<ShopPanel>());
+        Assert.Equal(0, alerts.childCount);
     }
 }
