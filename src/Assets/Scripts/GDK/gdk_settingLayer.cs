@@ -21,7 +21,8 @@ namespace Assets.Scripts.GDK
             if (gdkTween)
             {
                 base.show(item);
-                item.transform.DOKill(); // a pending hide's shrink must not hide the item again
+                // A pending hide's shrink must not hide the item again.
+                item.transform.DOKill();
 
                 // Scale is reset after base.show so every open grows from zero to 1, whatever
                 // scale the prefab had.
