@@ -1,7 +1,7 @@
 using UnityEngine;
 using Assets.Scripts.GDK;
 using LitJson;
-using gdk_simpleJson;
+using SimpleJson;
 using ICSharpCode.SharpZipLib.Zip;
 
 /// <summary>
