@@ -422,9 +422,9 @@ namespace Assets.Scripts.GDK
         /// </summary>
         bool checkOver()
         {
-            RectTransform[] array = gameObject.GetComponentsInChildren<RectTransform>();
+            RectTransform[] children = gameObject.GetComponentsInChildren<RectTransform>();
             bool isEmpty = false;
-            foreach (RectTransform item in array)
+            foreach (RectTransform item in children)
             {
                 if (item.name.Contains("type_1"))
                 {

@@ -173,9 +173,9 @@ namespace Assets.Scripts.GDK
 
             // Preferred-size fitting resizes the rect to the text, which is why the 100x100
             // sizeDelta does not last.
-            ContentSizeFitter a = gameObject.AddComponent<ContentSizeFitter>();
-            a.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
-            a.verticalFit = ContentSizeFitter.FitMode.PreferredSize;
+            ContentSizeFitter fitter = gameObject.AddComponent<ContentSizeFitter>();
+            fitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
+            fitter.verticalFit = ContentSizeFitter.FitMode.PreferredSize;
 
             return text;
         }
@@ -264,11 +264,11 @@ namespace Assets.Scripts.GDK
             //左边
             float x = Camera.main.transform.position.x - (tempV1.x - Camera.main.transform.position.x);
             float x2 = tempV1.x;
-            float x3 = tempV1.y;
+            float y2 = tempV1.y;
             //下边
             float y = Camera.main.transform.position.y - (tempV1.y - Camera.main.transform.position.y);
             float width = x2 - x;
-            float height = x3 - y;
+            float height = y2 - y;
             return new Vector2(width, height);
         }
 

@@ -30,13 +30,13 @@ namespace Assets.Scripts.GDK
         /// </summary>
         public override void show(GameObject item)
         {
-            gdk_dotween gdk_dotween = item.GetComponent<gdk_dotween>();
-            if (gdk_dotween)
+            gdk_dotween gdkTween = item.GetComponent<gdk_dotween>();
+            if (gdkTween)
             {
                 base.show(item);
                 item.transform.localScale = Vector3.zero;
                 item.transform.DOScale(1, 0.2f)
-                    .SetEase(gdk_dotween.getShowEase())
+                    .SetEase(gdkTween.getShowEase())
                     .OnComplete(() =>
                         {
 
@@ -53,12 +53,12 @@ namespace Assets.Scripts.GDK
         /// </summary>
         public override void hide(GameObject item)
         {
-            gdk_dotween gdk_dotween = item.GetComponent<gdk_dotween>();
-            if (gdk_dotween)
+            gdk_dotween gdkTween = item.GetComponent<gdk_dotween>();
+            if (gdkTween)
             {
 
                 item.transform.DOScale(0, 0.2f)
-                .SetEase(gdk_dotween.getHideEase())
+                .SetEase(gdkTween.getHideEase())
                 .OnComplete(() =>
                 {
                     base.hide(item);
