@@ -370,11 +370,11 @@ namespace SDK.Scripts.Network
         /// <param name="ar"></param>
         private void SendCallback(IAsyncResult ar)
         {
-            int num;
+            int sentLength;
             try
             {
-                num = ((Socket)ar.AsyncState).EndSend(ar);
-                if (num <= 0)
+                sentLength = ((Socket)ar.AsyncState).EndSend(ar);
+                if (sentLength <= 0)
                 {
                     Debuger.LogError("Error ：send data <= zero");
                     Close();
@@ -383,7 +383,7 @@ namespace SDK.Scripts.Network
                 {
                     if (NetDataSend != null)
                     {
-                        NetDataSend(this, num);
+                        NetDataSend(this, sentLength);
                     }
                 }
             }
