@@ -29,9 +29,9 @@ public class AdJsonBox: Assets.Scripts.GDK.gdk_base_UI {
         yield return www;
         if (www != null && string.IsNullOrEmpty(www.error))
         {
-            Texture2D texture1 = www.texture;
+            Texture2D texture = www.texture;
             // Uses the full texture with a centred pivot (0.5, 0.5).
-            Sprite curSP = sp.sprite = Sprite.Create(texture1, new Rect(0, 0, texture1.width, texture1.height),
+            Sprite curSP = sp.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height),
             new Vector2(0.5f, 0.5f));
             sp.gameObject.SetActive(true);
 

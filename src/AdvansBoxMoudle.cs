@@ -132,14 +132,14 @@ public class AdvansBoxMoudle : gdk_base_Imodule
             {
                 return;
             }
-            SimpleJson.JsonObject jsonObj1 = new SimpleJson.JsonObject();
+            SimpleJson.JsonObject adInfo = new SimpleJson.JsonObject();
             AdSize adsize = new AdSize();
-            jsonObj1.Add("rect", adsize);
+            adInfo.Add("rect", adsize);
 
-            jsonObj1.Add("fitMode",2);
+            adInfo.Add("fitMode",2);
 
-            jsonObj1.Add("designWidth", 720);
-            jsonObj1.Add("designHeight", 1280);
+            adInfo.Add("designWidth", 720);
+            adInfo.Add("designHeight", 1280);
 
 
             // scaleIos stays 0 until GetScale runs, and 2 is used in that case.
@@ -148,7 +148,7 @@ public class AdvansBoxMoudle : gdk_base_Imodule
                 gdk_game_manager.log(">>> hehe >>>");
                 scaleIos = 2;
             }
-            // adsize is already in jsonObj1 and is only serialized later, so these changes are
+            // adsize is already in adInfo and is only serialized later, so these changes are
             // included. For example, width 1080 with scale 2 gives a 640-wide banner at x = 540 -
             // 320 = 220.
             adsize.width = 320 * scaleIos;
@@ -156,11 +156,11 @@ public class AdvansBoxMoudle : gdk_base_Imodule
             // Until GetRealSize runs, realSize is zero and x becomes -width/2.
             adsize.x = realSize.x / 2f - adsize.width / 2f;
 
-            jsonObj1.Add("realWidth", realSize.x);
-            jsonObj1.Add("realHeight", realSize.y);
-            jsonObj1.Add("extra", new SimpleJson.JsonObject());
+            adInfo.Add("realWidth", realSize.x);
+            adInfo.Add("realHeight", realSize.y);
+            adInfo.Add("extra", new SimpleJson.JsonObject());
 
-            string jsonStr = SimpleJson.SimpleJson.SerializeObject(jsonObj1);
+            string jsonStr = SimpleJson.SimpleJson.SerializeObject(adInfo);
             GameManager.PlayAdvert(Advans.GAMEBANNER, "1", () =>
              {
              }, () =>

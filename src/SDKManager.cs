@@ -46,7 +46,7 @@ public class SDKManager
         cfg.domain = "platform.example";
         cfg.channel = "google.YOUR_CHANNEL_ID";
         GamePlat.Init(cfg);
-        GamePlat.gamePlatEvent += delegate (string _eventId, int code, string message)
+        GamePlat.gamePlatEvent += delegate (string methonName, int code, string message)
         {
         };
 
@@ -93,30 +93,30 @@ public class SDKManager
 
         });
 
-        GetVideoShareSwitch(GMData, delegate (List<VideoShareSwitchModel> a)
+        GetVideoShareSwitch(GMData, delegate (List<VideoShareSwitchModel> videoShareSwitchModelList)
         {
 
         });
 
-        GetFuncSwitch(GMData, delegate (JsonObject videoShareSwitchModelList)
+        GetFuncSwitch(GMData, delegate (JsonObject funcSwitchList)
         {
             FuncSwitchList.Clear();
-            FuncSwitchList = videoShareSwitchModelList;
-            Debug.Log("获取开关数据：" + videoShareSwitchModelList.Count + "条");
+            FuncSwitchList = funcSwitchList;
+            Debug.Log("获取开关数据：" + funcSwitchList.Count + "条");
 
         });
 
 
-        GetAdInfoSwitch(GMData, delegate (JsonObject videoShareSwitchModelList)
+        GetAdInfoSwitch(GMData, delegate (JsonObject adInfoSwitch)
         {
             AdInfoSwitch.Clear();
-            AdInfoSwitch = videoShareSwitchModelList;
+            AdInfoSwitch = adInfoSwitch;
 
         });
 
-        GetAdOpen(GMData, delegate (int videoShareSwitchModelList)
+        GetAdOpen(GMData, delegate (int videoSwitchValue)
         {
-            videoSwitch = videoShareSwitchModelList;
+            videoSwitch = videoSwitchValue;
 
         });
     }
@@ -143,12 +143,12 @@ public class SDKManager
             (bool ret, string adId, string adType, string extra, JsonObject o) =>
             {
                 Debuger.Log(string.Format("视频广告,创建结果:{0},广告类型:{1},参数:{2}", ret, adType, o));
-                JsonObject obj1 = new JsonObject();
+                JsonObject adInfo = new JsonObject();
                 if (extrainfo != string.Empty)
                 {
-                    obj1 = SimpleJson.SimpleJson.DeserializeObject<JsonObject>(extrainfo);
+                    adInfo = SimpleJson.SimpleJson.DeserializeObject<JsonObject>(extrainfo);
                 }
-                ModuleMgr.Module<GFW_Advert>().ShowAdvert(adId, obj1,
+                ModuleMgr.Module<GFW_Advert>().ShowAdvert(adId, adInfo,
                 (retCode, id, ext) =>
                 {
                     Debuger.Log("播放视频广告结果 : " + id);
@@ -187,11 +187,11 @@ public class SDKManager
         gdk_game_manager.log("hexString = " + hexString, 20f);
 
         //转换为16进制
-        string _hexString1 = string.Format("{0:X}", int.Parse(hexString));
+        string hexDigits = string.Format("{0:X}", int.Parse(hexString));
         string fillZero = "0X000000";
         // Left-pads the hex digits into an eight-character "0X" form, for example 17 → "11" →
         // "0X000011". More than six digits makes Remove throw.
-        string Hex_Result = fillZero.Remove(fillZero.Length - _hexString1.Length, _hexString1.Length) + _hexString1;
+        string Hex_Result = fillZero.Remove(fillZero.Length - hexDigits.Length, hexDigits.Length) + hexDigits;
 
         gdk_game_manager.log("hexString type = " + Hex_Result, 20f);
         // Only the listed codes count as a notch screen. Every other value, including unlisted
