@@ -57,7 +57,7 @@ public class BallLineModule : gdk_base_Imodule
 
 	public static bool IsApproximately(double a, double b, double dvalue)
 	{
-		double num = a - b;
-		return num >= 0 - dvalue && num <= dvalue;
+		double diff = a - b;
+		return diff >= 0 - dvalue && diff <= dvalue;
 	}
 }

@@ -63,26 +63,26 @@ public class BallNumBox : gdk_base_UI
         showBallNum(curList[0], comBallNum, secondNum);
     }
 
-    public void showBallNum(int index, int num, int num2)
+    public void showBallNum(int index, int baseNum, int addNum)
     {
         // Once index 3 is shown, index-2 updates are dropped until another index arrives.
         if (selectIndex == 3 && index == 2)
             return;
         selectIndex = index;
-        showNum(num, num2);
+        showNum(baseNum, addNum);
     }
 
-    public void showNum(int num, int num2)
+    public void showNum(int baseNum, int addNum)
     {
         // Both numbers zero or negative leave the label empty.
-        if(num2 > 0)
+        if(addNum > 0)
         {
-            transform.GetComponent<Text>().text = "x" + num.ToString() + "+" + num2.ToString();
+            transform.GetComponent<Text>().text = "x" + baseNum.ToString() + "+" + addNum.ToString();
             return;
         }
-        if(num > 0)
+        if(baseNum > 0)
         {
-            transform.GetComponent<Text>().text = "x" + num.ToString();
+            transform.GetComponent<Text>().text = "x" + baseNum.ToString();
             return;
         }
         transform.GetComponent<Text>().text = string.Empty;

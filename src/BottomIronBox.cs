@@ -46,8 +46,8 @@ public class BottomIronBox : gdk_base_UI
     {
         // Destroy is deferred to the end of the frame, so the child count stays stable while the
         // loop runs.
-        int num = transform.childCount;
-        for (int i = 0; i < num; i++)
+        int childCount = transform.childCount;
+        for (int i = 0; i < childCount; i++)
         {
             Destroy(transform.GetChild(i).gameObject);
         }

@@ -63,17 +63,17 @@ public class EnemyPool
 
     public GameObject GetObj(string objName,string pathName)
     {
-        GameObject tnull = null;
+        GameObject obj = null;
         // The first entry is taken. A destroyed entry is logged and dropped from the list, and
         // the next one is tried.
         if (pool.ContainsKey(objName) && pool[objName].Count > 0)
         {
-            tnull = pool[objName][0];
-            if(tnull)
+            obj = pool[objName][0];
+            if(obj)
             {
-            tnull.SetActive(true);
-            pool[objName].Remove(tnull);
-            return tnull;
+            obj.SetActive(true);
+            pool[objName].Remove(obj);
+            return obj;
             }else
             {
                 gdk_game_manager.log("-----------========== find nul",2);
@@ -94,9 +94,9 @@ public class EnemyPool
             prefabs.Add(objName,loadObj);
         }
         // A newly created instance has no parent here, so the caller must set one.
-        tnull = GameObject.Instantiate(loadObj);
-        tnull.name = objName;
-        return tnull;
+        obj = GameObject.Instantiate(loadObj);
+        obj.name = objName;
+        return obj;
     }
     /// <summary>
     /// The object goes back under the pool parent, keyed by its current name. Renaming an object

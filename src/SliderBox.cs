@@ -28,7 +28,7 @@ public class SliderBox : gdk_base_UI
 		gdk_game_manager.DispachEvent(EventID.SHOW_PLAY_MENU);
 	}
 
-	public void SliderMove(float num)
+	public void SliderMove(float value)
 	{
 		Vector2 vec = new Vector2(-250f + this.muzpos.x + System.Convert.ToInt32(this.shootSlider.value * 100f) * 5f, this.muzpos.y + 30f);
 		ModuleManger.Module<MuzzuleBoxModule>().isEndMove = false;

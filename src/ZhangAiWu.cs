@@ -131,13 +131,13 @@ public class ZhangAiWu : Assets.Scripts.GDK.gdk_base_UI
                 value = -value;
             }
         }
-        int num = itemMakeObj.num - (value * count);
+        int left = itemMakeObj.num - (value * count);
         // Clamped so the count never goes below 0.
-        if (num < 0)
+        if (left < 0)
         {
-            num = 0;
+            left = 0;
         }
-        this.setNum(num);//设置障碍物的数值
+        this.setNum(left);//设置障碍物的数值
         // Reads back through itemMake, so the check uses the value setNum stored. A block already
         // cleared this frame neither explodes nor scores again.
         if (itemMakeObj.num < 1 && !isRecive)

@@ -100,9 +100,9 @@ public class itemMake : MonoBehaviour
     public void ResetImage()
     {
         // Splits typeID into rows of five: typeID 12 loads tq_brick_3_2_2.
-        int index1 = typeID / 5;
-        int index2 = typeID % 5;
-        Sprite sp =  gdk_game_manager.loadSprite("UI/Brick/tq_brick_3_" + index1 + "_" + index2);
+        int row = typeID / 5;
+        int col = typeID % 5;
+        Sprite sp =  gdk_game_manager.loadSprite("UI/Brick/tq_brick_3_" + row + "_" + col);
         setImage(sp);
     }
 }
