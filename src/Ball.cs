@@ -38,17 +38,17 @@ public class Ball : MonoBehaviour
             _startMove = false;
 
 
-            var dir = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            Debug.LogFormat("鼠标点击坐标:{0}", dir);
+            var mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Debug.LogFormat("鼠标点击坐标:{0}", mousePos);
             Debug.LogFormat("当前坐标:{0}", transform.position);
 
             //计算出鼠标位置和小球位置的 方向。
-            Vector2 dir2 = dir - transform.position;
+            Vector2 dir = mousePos - transform.position;
             
             //计算出来的屏幕坐标和世界坐标之差乘以力的大小，便是小球将要运动的最终方向。
-            Debug.Log(dir2);
+            Debug.Log(dir);
             //给小球一个力
-            _rigidbody2D.AddForce(dir2 * ForceSize);
+            _rigidbody2D.AddForce(dir * ForceSize);
         }
     }
 

@@ -19,7 +19,7 @@ public class StarBox : gdk_base_UI
 		this.showScore(0);
 	}
 
-	private void showScore(int coin)
+	private void showScore(int stars)
 	{
 		this.text.text = GameData.stars.ToString();
 	}

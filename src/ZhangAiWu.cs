@@ -82,7 +82,7 @@ public class ZhangAiWu : Assets.Scripts.GDK.gdk_base_UI
     {
         itemMakeObj = this.gameObject.GetComponent<itemMake>();//获取值
         // Quake damage is a third of the count plus one. For example, num 20 takes 7.
-        int start = (itemMakeObj.num / 3) + 1;
+        int damage = (itemMakeObj.num / 3) + 1;
         // The quake effect is made once per block and replayed after that.
         if (dizhenGO == null)
         {
@@ -94,7 +94,7 @@ public class ZhangAiWu : Assets.Scripts.GDK.gdk_base_UI
             //地震 播放一下
             dizhenGO.GetComponentInChildren<ParticleSystem>().Play();
         }
-        OnHitMore(start);
+        OnHitMore(damage);
     }
     /// <summary>
     /// 检测爆炸
