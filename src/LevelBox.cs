@@ -25,7 +25,7 @@ public class LevelBox: gdk_base_UI
         showScore(0);
     }
 
-    void showScore(int coin)
+    void showScore(int level)
     {
         // Type 1 uses the Chinese prefix and type 0 the English one; other values keep the text
         // set in the scene.

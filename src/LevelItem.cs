@@ -65,11 +65,11 @@ public class LevelItem: gdk_base_layer
             stars[1].gameObject.SetActive(true);
             stars[2].gameObject.SetActive(true);
 
-            // Earned stars fill from the left: num 2 fills stars 0 and 1 and dims star 2 to alpha
-            // 50 of 255. A num of 0 or less leaves all three empty; above 3 fills all three.
-            int num = ModuleManger.Module<LevelSceneModule>().GetLevelStars(splitIndex);
+            // Stars fill from the left: earnedStars 2 fills stars 0 and 1 and dims star 2 to alpha
+            // 50 of 255. A count of 0 or less leaves all three empty; above 3 fills all three.
+            int earnedStars = ModuleManger.Module<LevelSceneModule>().GetLevelStars(splitIndex);
             for (int i = 0; i < 3; i ++){
-                if (i <= num-1){
+                if (i <= earnedStars-1){
                     stars[i].sprite = starssp[1];
                 }
                 else {

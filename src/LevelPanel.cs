@@ -26,7 +26,6 @@ public class LevelPanel : gdk_base_UI
         gdk_utils.removeAllChildren(scrollContent);
         // Same count as LevelPanelModule.GetAllLevelsNum.
         int levelCounts = 150;
-        int indexTemp = GameData.index;
         for (int i = 1; i <= levelCounts; i++)
         {
             RectTransform item = GameObject.Instantiate(rowItemBox);
@@ -47,11 +46,11 @@ public class LevelPanel : gdk_base_UI
         // Levels below 20 keep the default scroll position.
         if (GameData.index >= 20)
         {
-            int cc = 37;
+            int rowCount = 37;
             // Integer division: at index 50, (150 - 50) / 4 = 25 and 25 / 37 gives about 0.68; at
             // index 150 the result is 0.
-            int ddd = (150 - GameData.index) / 4;
-            float pLine = ddd * 1f / cc;
+            int rowsBelow = (150 - GameData.index) / 4;
+            float pLine = rowsBelow * 1f / rowCount;
             float startValue = pLine;
             // Start and end are the same value, so the tween just holds the scrollbar at pLine for
             // 0.1 s.

@@ -9,10 +9,10 @@ public class LevelSceneModule : gdk_base_Imodule
     /// </summary>
     public bool isColorLevel(int level)
     {
-        List<int> temp = GameData.gameConfig.splitLenArray;
-        for (int i = 0; i < temp.Count; i++)
+        List<int> colorLevels = GameData.gameConfig.splitLenArray;
+        for (int i = 0; i < colorLevels.Count; i++)
         {
-            if (temp[i] == level)
+            if (colorLevels[i] == level)
             {
                 return true;
             }

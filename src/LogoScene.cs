@@ -74,8 +74,8 @@ public class LogoScene : gdk_base_scene
 
     private void loadDaysJson()
     {
-        DaysListModel mm = GDK.ModuleManger.Module<LogoSceneModule>().loadDaysJson();
-        GameManager.setDaysModelArray(mm.list, mm.list2);
+        DaysListModel daysModel = GDK.ModuleManger.Module<LogoSceneModule>().loadDaysJson();
+        GameManager.setDaysModelArray(daysModel.list, daysModel.list2);
     }
     private void loadPiFuJson()
     {

@@ -6,19 +6,19 @@ public class StartScene : gdk_base_scene
 {
 	public override void OnStart()
 	{
-		Debug.Log((object)"StartScene OnStart!");
+		Debug.Log("StartScene OnStart!");
 		if (GameData.gameConfig.isDebug)
 		{
-			Transform obj = Utils.addDebugBtn(delegate
+			Transform debugBtn = Utils.addDebugBtn(delegate
 			{
 				gdk_game_manager.showDebug(DebugID.GAME_DEBUG);
 			});
-			obj.SetParent(base.gameObject.transform, true);
+			debugBtn.SetParent(base.gameObject.transform, true);
 		}
-		Debug.Log((object)"StartScene 完成!");
+		Debug.Log("StartScene 完成!");
 		ModuleManger.Module<AdvansBoxMoudle>().GetRealSize();
 		ModuleManger.Module<AdvansBoxMoudle>().GetScale();
-		Debug.Log((object)"StartScene 完成!1");
+		Debug.Log("StartScene 完成!1");
 		this.checkSignDay();
 	}
 	public void checkSignDay()
