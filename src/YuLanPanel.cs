@@ -65,11 +65,11 @@ public class YuLanPanel : Assets.Scripts.GDK.gdk_base_panel
                 GameObject enemyitem =
                     EnemyPool.GetInstance().GetObj("Prefabs/Items/Yulan/yulanitem", "Prefabs/Items/Yulan/yulanitem");
                 // Block IDs start at 1 and fill an 11-column grid row by row. For example, ID 13
-                // gives al 12, row 20-1=19 and column 12%11+1=2.
-                int al = dataItem.ID - 1;
+                // gives cellIndex 12, row 20-1=19 and column 12%11+1=2.
+                int cellIndex = dataItem.ID - 1;
                 // Rows count down from 20, so lower IDs sit higher on screen.
-                int al1 = 20 - al / 11;
-                float num2 = al % 11 + 1;
+                int row = 20 - cellIndex / 11;
+                float column = cellIndex % 11 + 1;
 
                 
                 enemyitem.transform.SetParent(content);
@@ -77,8 +77,8 @@ public class YuLanPanel : Assets.Scripts.GDK.gdk_base_panel
                 enemyitem.transform.localScale = Vector3.one*0.6f;
            
                 //位置从列表中获取
-                float xx = -230 + num2 * 61 * 0.6f;
-                enemyitem.transform.localPosition = new Vector3(xx, -200 + al1 * 61*0.6f, 0);
+                float xx = -230 + column * 61 * 0.6f;
+                enemyitem.transform.localPosition = new Vector3(xx, -200 + row * 61*0.6f, 0);
                
                
                 Sprite sp = null;
@@ -94,9 +94,9 @@ public class YuLanPanel : Assets.Scripts.GDK.gdk_base_panel
                 {
                     // The sprite name is built from typeID split by 5. For example, typeID 7 loads
                     // tq_brick_3_1_2.
-                    var i1 = dataItem.typeID / 5;
-                    var i2 = dataItem.typeID % 5;
-                    sp = Assets.Scripts.GDK.gdk_game_manager.loadSprite("UI/Brick/tq_brick_3_" + i1 + "_" + i2);
+                    var color = dataItem.typeID / 5;
+                    var colorType = dataItem.typeID % 5;
+                    sp = Assets.Scripts.GDK.gdk_game_manager.loadSprite("UI/Brick/tq_brick_3_" + color + "_" + colorType);
 
                 }
 
@@ -112,7 +112,7 @@ public class YuLanPanel : Assets.Scripts.GDK.gdk_base_panel
     public void onShowEvent()
     {
         // Rebuilds the preview on every show, once the last preview's cells are back in the pool.
-        this.RecykeEnemys();
+        this.RecycleEnemys();
         initData();
         this.gameObject.SetActive(true);
     }
@@ -132,7 +132,7 @@ public class YuLanPanel : Assets.Scripts.GDK.gdk_base_panel
             Assets.Scripts.GDK.gdk_game_manager.DispachEvent(EventID.SHOW_PLAY_MENU);
             Assets.Scripts.GDK.gdk_game_manager.DispachEvent<int>(EventID.GAME_CREATE_BALL, iHaveBallNum+3);
             // Cells go back to the pool before close so the next preview can reuse them.
-            this.RecykeEnemys();
+            this.RecycleEnemys();
             this.close();
         },()=> {
             Assets.Scripts.GDK.gdk_game_manager.message("Advertisement is being prepared");
@@ -146,12 +146,12 @@ public class YuLanPanel : Assets.Scripts.GDK.gdk_base_panel
         Assets.Scripts.GDK.gdk_game_manager.DispachEvent<int>(EventID.GAME_PLAY_START, selectIndex);
         Assets.Scripts.GDK.gdk_game_manager.DispachEvent(EventID.SHOW_PLAY_MENU);
         Assets.Scripts.GDK.gdk_game_manager.DispachEvent<int>(EventID.GAME_CREATE_BALL, iHaveBallNum);
-        this.RecykeEnemys();
+        this.RecycleEnemys();
         this.close();
     }
 
 
-    public void RecykeEnemys()
+    public void RecycleEnemys()
     {
         // Walks backwards so removing from the list does not skip entries. Null entries stay in
         // the list.
