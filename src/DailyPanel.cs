@@ -62,10 +62,10 @@ public class DailyPanel : gdk_base_panel
         }
 
         //设置按钮为不可用
-        enableBtn();
+        disableBtn();
     }
 
-    public void enableBtn() {
+    public void disableBtn() {
         signButton.interactable = false;
     }
 
@@ -81,7 +81,7 @@ public class DailyPanel : gdk_base_panel
         checkSignDay();
         if (bSigned)
         {
-            enableBtn();
+            disableBtn();
         }
         DayModel[] days = GameData.DaysArray;
         DayModel[] days7 = GameData.Days7Array;
