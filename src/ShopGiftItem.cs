@@ -19,13 +19,13 @@ public class ShopGiftItem : gdk_base_layer
     private GameGiftModel myGiftInfo;
 
 
-    public void OnData(GameGiftModel gameShopModel, System.Action callback)
+    public void OnData(GameGiftModel gameGiftModel, System.Action callback)
     {
-        myGiftInfo = gameShopModel;
-        MoneyText.text ="$"+ gameShopModel.dollar;
+        myGiftInfo = gameGiftModel;
+        MoneyText.text ="$"+ gameGiftModel.dollar;
 
         // The bonus is a fraction in text; "0.2" shows "+20%", and zero or less hides the badge.
-        float addScale = gameShopModel.addScale.string2float();
+        float addScale = gameGiftModel.addScale.string2float();
         bool hadAddIcon02 = addScale > 0;
 
         addIcon02.gameObject.SetActive(hadAddIcon02);
@@ -41,8 +41,8 @@ public class ShopGiftItem : gdk_base_layer
             callback();
         });
 
-        setReward(gameShopModel.rawdCount);
-        setRewardIcon(gameShopModel.rawdType);
+        setReward(gameGiftModel.rawdCount);
+        setRewardIcon(gameGiftModel.rawdType);
     }
 
     void setReward(int[] counts)

@@ -21,13 +21,13 @@ public class ShopLimitPackage : gdk_base_layer
     private GameGiftModel myGiftInfo;
 
 
-    public void OnData(GameGiftModel gameShopModel, System.Action callback)
+    public void OnData(GameGiftModel gameGiftModel, System.Action callback)
     {
-        myGiftInfo = gameShopModel;
+        myGiftInfo = gameGiftModel;
         // OnUIUpdate reads myGiftInfo.dollar, so myGiftInfo must be set first.
         OnUIUpdate();
 
-        float addScale = gameShopModel.addScale.string2float();
+        float addScale = gameGiftModel.addScale.string2float();
         bool hadAddIcon02 = addScale > 0;
 
         addIcon02.gameObject.SetActive(hadAddIcon02);
@@ -42,8 +42,8 @@ public class ShopLimitPackage : gdk_base_layer
             callback();
         });
 
-        setReward(gameShopModel.rawdCount);
-        setRewardIcon(gameShopModel.rawdType);
+        setReward(gameGiftModel.rawdCount);
+        setRewardIcon(gameGiftModel.rawdType);
     }
 
     void setReward(int[] counts)

@@ -29,13 +29,13 @@ public class ShopNovicePackage : gdk_base_layer
 
 
 
-    public void OnData(GameGiftModel gameShopModel, System.Action callback)
+    public void OnData(GameGiftModel gameGiftModel, System.Action callback)
     {
-        myGiftInfo = gameShopModel;
-        MoneyText.text = "$"+gameShopModel.dollar;
+        myGiftInfo = gameGiftModel;
+        MoneyText.text = "$"+gameGiftModel.dollar;
 
         // A "0.5" bonus shows "+50%"; zero or less hides the badge.
-        float addScale = gameShopModel.addScale.string2float();
+        float addScale = gameGiftModel.addScale.string2float();
         bool hadAddIcon02 = addScale > 0;
 
         addIcon02.gameObject.SetActive(hadAddIcon02);
@@ -50,8 +50,8 @@ public class ShopNovicePackage : gdk_base_layer
             callback();
         });
 
-        setReward(gameShopModel.rawdCount);
-        setRewardIcon(gameShopModel.rawdType);
+        setReward(gameGiftModel.rawdCount);
+        setRewardIcon(gameGiftModel.rawdType);
 
         // Read once here; nothing shown here updates the countdown text or starts tickCor.
         _curTime = (ModuleManger.Module<ShopPanelModule>()).GetNewerTime();

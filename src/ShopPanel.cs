@@ -67,7 +67,7 @@ public class ShopPanel : gdk_base_panel
 	private void setPackages()
 	{
 		GameGiftModel[] gameGiftArray = GameData.gameGiftArray;
-		int num = 0;
+		int giftIndex = 0;
 		GameGiftModel[] array = gameGiftArray;
 		for (int i = 0; i < array.Length; i++)
 		{
@@ -138,7 +138,7 @@ public class ShopPanel : gdk_base_panel
 			}
 			if (giftItem.itype == 3)
 			{
-				this.gifts[num].OnData(giftItem, delegate
+				this.gifts[giftIndex].OnData(giftItem, delegate
 				{
 					int shopID = giftItem.shopID;
 					string info = giftItem.info;
@@ -165,7 +165,7 @@ public class ShopPanel : gdk_base_panel
 						}
 					});
 				});
-				num++;
+				giftIndex++;
 			}
 		}
 		this.OnCheckGift();
@@ -241,9 +241,9 @@ public class ShopPanel : gdk_base_panel
 			}
 			if (gameShopModel.itype == 1)
 			{
-				GameObject gameObject = gdk_game_manager.loadPrefab(ItemID.ShopPanelItem);
-				gameObject.transform.SetParent(this.content, false);
-				gameObject.GetComponent<ShopPanelItem>().OnData(gameShopModel, delegate
+				GameObject shopItem = gdk_game_manager.loadPrefab(ItemID.ShopPanelItem);
+				shopItem.transform.SetParent(this.content, false);
+				shopItem.GetComponent<ShopPanelItem>().OnData(gameShopModel, delegate
 				{
 					int _shopID = gameShopModel.shopID;
 					string info = gameShopModel.info;

@@ -32,12 +32,12 @@ public class ShopPanelItem : gdk_base_layer
 			this.info.text = gameShopModel.coin.ToString();
 			this.MoneyText.text = "$" + gameShopModel.dollar;
 			this.addIcon01.gameObject.SetActive(gameShopModel.addType == 1);
-			float num = gdk_stringPlus.string2float(gameShopModel.addScale);
-			bool flag = num > 0f;
-			this.addIcon02.gameObject.SetActive(flag);
-			if (flag)
+			float addScale = gameShopModel.addScale.string2float();
+			bool hadAddIcon02 = addScale > 0f;
+			this.addIcon02.gameObject.SetActive(hadAddIcon02);
+			if (hadAddIcon02)
 			{
-				((Component)gdk_utils.FindChild(this.addIcon02, "Text")).GetComponent<Text>().text = "+" + (num * 100f).ToString("G7") + "%";
+				gdk_utils.FindChild(this.addIcon02, "Text").GetComponent<Text>().text = "+" + (addScale * 100f).ToString("G7") + "%";
 			}
 			this.iconInfoIcon01.gameObject.SetActive(gameShopModel.itype == 1);
 			this.iconInfoIcon02.gameObject.SetActive(gameShopModel.itype == 2);
@@ -62,15 +62,15 @@ public class ShopPanelItem : gdk_base_layer
 				}
 				if (gameShopModel.shopID == 900)
 				{
-					Debug.Log((object)"播放视频");
-					GameManager.PlayAdvert(Advans.SHOPPLAY, "4", (System.Action)delegate
+					Debug.Log("播放视频");
+					GameManager.PlayAdvert(Advans.SHOPPLAY, "4", delegate
 					{
 						gdk_game_manager.log("视频完成", 2f);
 						GameManager.addCoin(gameShopModel.coin);
-					}, (System.Action)delegate
+					}, delegate
 					{
 						gdk_game_manager.log("广告遇到其它类型错误失败", 2f);
-					}, (System.Action)delegate
+					}, delegate
 					{
 						gdk_game_manager.log("视频取消", 2f);
 					}, string.Empty);
