@@ -36,11 +36,11 @@ public class CoinBonusGuide : BaseGuideLayer
     {
         // Guide alert type 4, placed under box; when it finishes, this guide destroys itself 0.1 s
         // later.
-        GameObject obj = gdk_game_manager.loadPrefab(GuideID.ALERT);
-        obj.GetComponent<GuideAlert>().OnData(4, () =>
+        GameObject guideAlert = gdk_game_manager.loadPrefab(GuideID.ALERT);
+        guideAlert.GetComponent<GuideAlert>().OnData(4, () =>
         {
             Destroy(this.gameObject, 0.1f);
         });
-        obj.transform.SetParent(box);
+        guideAlert.transform.SetParent(box);
     }
 }

@@ -180,17 +180,17 @@ public class SelectGuide : BaseGuideLayer
         {
             if (moverlastItem)
             {
-                Vector3 frontPostion = moverlastItem.GetComponent<RectTransform>().localPosition;
-                Vector3 postion = item.GetComponent<RectTransform>().localPosition;
+                Vector3 frontPosition = moverlastItem.GetComponent<RectTransform>().localPosition;
+                Vector3 position = item.GetComponent<RectTransform>().localPosition;
                 // Consecutive nodes at the same position are skipped, because a zero-length
                 // segment has no direction.
-                if (frontPostion != postion)
+                if (frontPosition != position)
                 {
                     GameObject newMoveLineItem = GameObject.Instantiate(LineBoxItem.gameObject);
                     newMoveLineItem.SetActive(true);
                     RectTransform newMoveLineItemRT = newMoveLineItem.GetComponent<RectTransform>();
                     newMoveLineItemRT.SetParent(LineBox,false);
-                    drawLineFun(newMoveLineItemRT, frontPostion, postion);
+                    drawLineFun(newMoveLineItemRT, frontPosition, position);
                 }
             }
 
@@ -205,15 +205,15 @@ public class SelectGuide : BaseGuideLayer
         {
             if (moverlastItem)
             {
-                Vector3 frontPostion = moverlastItem.GetComponent<RectTransform>().localPosition;
-                Vector3 postion = item.GetComponent<RectTransform>().localPosition;
-                if (frontPostion != postion)
+                Vector3 frontPosition = moverlastItem.GetComponent<RectTransform>().localPosition;
+                Vector3 position = item.GetComponent<RectTransform>().localPosition;
+                if (frontPosition != position)
                 {
                     GameObject newMoveLineItem = GameObject.Instantiate(LineBgBoxItem.gameObject);
                     newMoveLineItem.SetActive(true);
                     RectTransform newMoveLineItemRT = newMoveLineItem.GetComponent<RectTransform>();
                     newMoveLineItemRT.SetParent(LineBgBox, false);
-                    drawLineFun(newMoveLineItemRT, frontPostion, postion);
+                    drawLineFun(newMoveLineItemRT, frontPosition, position);
                 }
             }
 

@@ -19,20 +19,20 @@ public class ShuffleGuide : BaseGuideLayer
 
 	private void showBtns()
 	{
-		Vector3 localPosition = this.arrow1.localPosition;
-		Vector3 localPosition2 = this.arrow2.localPosition;
-		this.arrowMove(this.arrow1, localPosition - new Vector3(50f, 0f, 0f), localPosition);
-		this.arrowMove(this.arrow2, localPosition2 - new Vector3(-50f, 0f, 0f), localPosition2);
+		Vector3 arrow1Pos = this.arrow1.localPosition;
+		Vector3 arrow2Pos = this.arrow2.localPosition;
+		this.arrowMove(this.arrow1, arrow1Pos - new Vector3(50f, 0f, 0f), arrow1Pos);
+		this.arrowMove(this.arrow2, arrow2Pos - new Vector3(-50f, 0f, 0f), arrow2Pos);
 	}
 
 	private void bindItemTouch()
 	{
-		GameObject gameObject = gdk_game_manager.loadPrefab(GuideID.ALERT);
-		gameObject.GetComponent<GuideAlert>().OnData(3, delegate
+		GameObject guideAlert = gdk_game_manager.loadPrefab(GuideID.ALERT);
+		guideAlert.GetComponent<GuideAlert>().OnData(3, delegate
 		{
 			Object.Destroy(base.gameObject, 0.1f);
 		});
-		gameObject.transform.SetParent(this.box);
+		guideAlert.transform.SetParent(this.box);
 	}
 
 	public void OnChangeBtnClick()

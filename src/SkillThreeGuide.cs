@@ -24,22 +24,22 @@ public class SkillThreeGuide : BaseGuideLayer
 
 	private void showBtns()
 	{
-		Vector3 localPosition = this.arrow.localPosition;
-		this.arrowMove(this.arrow, localPosition - new Vector3(-50f, 0f, 0f), localPosition);
+		Vector3 editPos = this.arrow.localPosition;
+		this.arrowMove(this.arrow, editPos - new Vector3(-50f, 0f, 0f), editPos);
 	}
 
 	private void bindItemTouch()
 	{
-		GameObject gameObject = gdk_game_manager.loadPrefab(GuideID.ALERT);
-		gameObject.GetComponent<GuideAlert>().OnData(8);
-		gameObject.transform.SetParent(this.box);
+		GameObject guideAlert = gdk_game_manager.loadPrefab(GuideID.ALERT);
+		guideAlert.GetComponent<GuideAlert>().OnData(8);
+		guideAlert.transform.SetParent(this.box);
 	}
 
 	private void bindItemTouch2()
 	{
-		GameObject gameObject = gdk_game_manager.loadPrefab(GuideID.ALERT);
-		gameObject.GetComponent<GuideAlert>().OnData(9);
-		gameObject.transform.SetParent(this.box);
+		GameObject guideAlert = gdk_game_manager.loadPrefab(GuideID.ALERT);
+		guideAlert.GetComponent<GuideAlert>().OnData(9);
+		guideAlert.transform.SetParent(this.box);
 	}
 
 	public void OnTipThreeBtnClick()
@@ -60,29 +60,29 @@ public class SkillThreeGuide : BaseGuideLayer
 	private void showSelectCanvas(char[] selectArr)
 	{
 		gdk_utils.removeAllChildren(this.ListBox);
-		double num = 360.0 / selectArr.Length;
-		int num2 = 0;
+		double angleStep = 360.0 / selectArr.Length;
+		int letterIndex = 0;
 		for (int i = 0; i < selectArr.Length; i++)
 		{
-			string text = selectArr[i].ToString();
-			double[] array = Utils.hypotenuse(148.0, num * (double)num2);
-			num2++;
-			GameObject gameObject = gdk_game_manager.loadPrefab(ItemID.TipSkillSelectItemPrefab);
-			((Component)gdk_utils.FindChild(gameObject.transform, "textStr")).GetComponent<Text>().text = text;
-			gameObject.SetActive(true);
-			float num3 = 6f / (float)selectArr.Length;
-            if (num3 > 1.2f)
+			string letter = selectArr[i].ToString();
+			double[] pos = Utils.hypotenuse(148.0, angleStep * letterIndex);
+			letterIndex++;
+			GameObject item = gdk_game_manager.loadPrefab(ItemID.TipSkillSelectItemPrefab);
+			gdk_utils.FindChild(item.transform, "textStr").GetComponent<Text>().text = letter;
+			item.SetActive(true);
+			float scale = 6f / selectArr.Length;
+            if (scale > 1.2f)
             {
-				num3 = 1.2f;
+				scale = 1.2f;
             }
-			gameObject.transform.localScale = new Vector3(num3, num3, 1f);
-			gameObject.transform.position = new Vector3((float)array[0], (float)array[1], -100f);
-			gameObject.transform.SetParent(this.ListBox, false);
-			((Component)gdk_utils.NewButton(gameObject)).gameObject.GetComponent<Button>().onClick.AddListener(delegate
+			item.transform.localScale = new Vector3(scale, scale, 1f);
+			item.transform.position = new Vector3((float)pos[0], (float)pos[1], -100f);
+			item.transform.SetParent(this.ListBox, false);
+			gdk_utils.NewButton(item).gameObject.GetComponent<Button>().onClick.AddListener(delegate
 			{
-				this.onClick(text);
+				this.onClick(letter);
 			});
-			this.PlayItemTween(gameObject);
+			this.PlayItemTween(item);
 		}
 	}
 
@@ -98,7 +98,7 @@ public class SkillThreeGuide : BaseGuideLayer
 
 	private void PlayItemTween(GameObject item)
 	{
-		ShortcutExtensions.DOShakeRotation(item.transform, 1f, new Vector2(10f, 10f), 10, 180f).SetLoops(1, LoopType.Incremental);
-		ShortcutExtensions.DOShakePosition(item.transform, 1f, new Vector2(10f, 10f), 10, -180f, false).SetLoops(1, LoopType.Incremental);
+		item.transform.DOShakeRotation(1f, new Vector2(10f, 10f), 10, 180f).SetLoops(1, LoopType.Incremental);
+		item.transform.DOShakePosition(1f, new Vector2(10f, 10f), 10, -180f, false).SetLoops(1, LoopType.Incremental);
 	}
 }

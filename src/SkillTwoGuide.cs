@@ -20,25 +20,25 @@ public class SkillTwoGuide : BaseGuideLayer
 
 	private void showBtns()
 	{
-		Vector3 localPosition = this.arrow.localPosition;
-		this.arrowMove(this.arrow, localPosition - new Vector3(50f, 0f, 0f), localPosition);
+		Vector3 editPos = this.arrow.localPosition;
+		this.arrowMove(this.arrow, editPos - new Vector3(50f, 0f, 0f), editPos);
 	}
 
 	private void bindItemTouch()
 	{
-		GameObject gameObject = gdk_game_manager.loadPrefab(GuideID.ALERT);
-		RectTransform component = gameObject.GetComponent<RectTransform>();
-		gameObject.GetComponent<GuideAlert>().OnData(6);
-		component.SetParent(this.box);
+		GameObject guideAlert = gdk_game_manager.loadPrefab(GuideID.ALERT);
+		RectTransform alertRect = guideAlert.GetComponent<RectTransform>();
+		guideAlert.GetComponent<GuideAlert>().OnData(6);
+		alertRect.SetParent(this.box);
 	}
 
 	private void bindItemTouch2()
 	{
-		GameObject gameObject = gdk_game_manager.loadPrefab(GuideID.ALERT);
-		RectTransform component = gameObject.GetComponent<RectTransform>();
-		gameObject.GetComponent<GuideAlert>().OnData(7);
-		component.SetParent(this.box);
-		component.localPosition = new Vector2(0f, -300f);
+		GameObject guideAlert = gdk_game_manager.loadPrefab(GuideID.ALERT);
+		RectTransform alertRect = guideAlert.GetComponent<RectTransform>();
+		guideAlert.GetComponent<GuideAlert>().OnData(7);
+		alertRect.SetParent(this.box);
+		alertRect.localPosition = new Vector2(0f, -300f);
 	}
 
 	public void OnTipTwoBtnClick()
@@ -61,7 +61,7 @@ public class SkillTwoGuide : BaseGuideLayer
 
 	private void PlayItemTween(GameObject item)
 	{
-		ShortcutExtensions.DOShakeRotation(item.transform, 1f, new Vector2(10f, 10f), 10, 180f).SetLoops(1, LoopType.Incremental);
-		ShortcutExtensions.DOShakePosition(item.transform, 1f, new Vector2(10f, 10f), 10, -180f, false).SetLoops(1, LoopType.Incremental);
+		item.transform.DOShakeRotation(1f, new Vector2(10f, 10f), 10, 180f).SetLoops(1, LoopType.Incremental);
+		item.transform.DOShakePosition(1f, new Vector2(10f, 10f), 10, -180f, false).SetLoops(1, LoopType.Incremental);
 	}
 }
