@@ -230,7 +230,7 @@ public class LevelMake : MonoBehaviour
         
         return null;
     }
-    private LevelData CreateSaveGO()
+    private LevelData CreateSaveData()
     {
         LevelData _data = new LevelData();
         _data.Level = intputFieldLevel.text;
@@ -243,17 +243,17 @@ public class LevelMake : MonoBehaviour
 
         _data.Stage = new List<DataItem>();
 
-        foreach (itemMake pickup in items)
+        foreach (itemMake cell in items)
         {
             // Only cells with a non-zero type are stored; type 0 cells come back empty on load.
-            if (pickup.type != 0)
+            if (cell.type != 0)
             {
                 DataItem dataItem = new DataItem();
-                dataItem.ID = pickup.ID;
-                dataItem.type = pickup.type;
-                dataItem.typeID = pickup.typeID;
-                dataItem.num = pickup.num;
-                dataItem.bOpen = pickup.defaultOpen;
+                dataItem.ID = cell.ID;
+                dataItem.type = cell.type;
+                dataItem.typeID = cell.typeID;
+                dataItem.num = cell.num;
+                dataItem.bOpen = cell.defaultOpen;
                 _data.Stage.Add(dataItem);
             }
         }
@@ -264,7 +264,7 @@ public class LevelMake : MonoBehaviour
     //将物体信息保存为json文件
     private void SaveByJson()
     {
-        LevelData data = CreateSaveGO();
+        LevelData data = CreateSaveData();
 
         // The file name comes from the level field; the out folder must already exist, and a file
         // of the same name is overwritten.

@@ -96,10 +96,10 @@ public class chooseitem : MonoBehaviour
 
     public Sprite getColorSpirte(int iColor, int iColorType)
     {
-        Sprite temp = gdk_game_manager.loadSprite("UI/Brick/tq_brick_3_" + iColor+"_"+ iColorType);
+        Sprite sprite = gdk_game_manager.loadSprite("UI/Brick/tq_brick_3_" + iColor+"_"+ iColorType);
         // A sprite that fails to load falls back to defaultsp.
-        if (temp)
-            return temp;
+        if (sprite)
+            return sprite;
         return defaultsp;
     }
 
@@ -114,11 +114,11 @@ public class chooseitem : MonoBehaviour
                 return daojusp[cID];
             case 3:
 
-                int id = cID / 5;
+                int iColor = cID / 5;
 
-                int t = cID % 5;
+                int iColorType = cID % 5;
 
-                return getColorSpirte(id, t);
+                return getColorSpirte(iColor, iColorType);
             default://其它
                 return defaultsp;
         }
