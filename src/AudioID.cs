@@ -68,7 +68,7 @@ public class AudioID
     public static string book_02 = SOUND_PATH + "book_02";
     public static string book_03 = SOUND_PATH + "book_03";
     /// <summary>
-    /// From here on the field name and the file name differ; the string, not the field name, is the
+    /// fuhuo and failed are named apart from their files; the string, not the field name, is the
     /// path.
     /// </summary>
     public static string fuhuo = SOUND_PATH + "openfuhuo";

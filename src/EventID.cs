@@ -44,8 +44,7 @@ public class EventID
 
     /// <summary>
     /// CHOICE_GAME_BG, GAME_PLAY_START and GAME_QUICKBG are registered with an int payload.
-    /// GAME_ADD_BALL is sent with an int ball count, which is 10 from the tool buttons. The
-    /// remaining names below are used here with no payload.
+    /// GAME_ADD_BALL is sent with an int ball count, which is 10 from the tool buttons.
     /// </summary>
     public static string CHOICE_GAME_BG = "CHOICE_GAME_BG";
 
