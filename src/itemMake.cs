@@ -99,10 +99,10 @@ public class itemMake : MonoBehaviour
 
     public void ResetImage()
     {
-        // Splits typeID into rows of five: typeID 12 loads tq_brick_3_2_2.
-        int row = typeID / 5;
-        int col = typeID % 5;
-        Sprite sp =  gdk_game_manager.loadSprite("UI/Brick/tq_brick_3_" + row + "_" + col);
+        // Splits typeID into colour and type, as the editor packs them: typeID 12 loads tq_brick_3_2_2.
+        int color = typeID / 5;
+        int colorType = typeID % 5;
+        Sprite sp =  gdk_game_manager.loadSprite("UI/Brick/tq_brick_3_" + color + "_" + colorType);
         setImage(sp);
     }
 }
